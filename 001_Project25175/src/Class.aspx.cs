@@ -1,0 +1,213 @@
+using System;
+using System.Web;
+using System.Web.UI.WebControls;
+using System.Data;
+using Jayrock.Json;
+using Train_DBUtility;
+using Train_Common;
+
+public partial class sys_Setting_Class_Class : System.Web.UI.Page
+{
+    /// <summary>
+    /// 可排序字段
+    /// </summary>
+    private static readonly string[] SortColumns = { "id", "c_id", "c_index", "c_year", "c_name", "c_cdate", "c_udate" };
+
+    /// <summary>
+    /// Delete requests end the response inside Delete, so the list is built only when neither did
+    /// nor dlist is present; did is checked first and wins if both are sent.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+        #region 删除
+        if (Request["did"] != null && Request["did"].ToString() != string.Empty)
+            Delete(Request["did"].ToString());
+        if (Request["dlist"] != null && Request["dlist"].ToString() != string.Empty)
+            Delete(Request["dlist"].ToString().Split(','));
+        #endregion
+
+        #region 列表
+        GetPageInfo();
+        #endregion
+    }
+
+    #region  删除
+    /// <summary>
+    /// 删除单条记录
+    /// </summary>
+    /// <param name="did"></param>
+    private void Delete(string did)
+    {
+        // The reply is a JSON object with state 1 on success and -1 on failure, plus a message in
+        // data.
+        PS_BLL.N25175_Class_BLL bll = new PS_BLL.N25175_Class_BLL();
+        JsonObject json = new JsonObject();
+        // A malformed did makes the Guid constructor throw, and that lands in the same catch as a
+        // failed delete, so the caller sees the related-data message in both cases.
+        try
+        {
+            if (bll.Delete(new Guid(did)))
+            {
+                json.Accumulate("state", 1);
+                json.Accumulate("data", "已成功删除该项！");
+            }
+            else
+            {
+                json.Accumulate("state", -1);
+                json.Accumulate("data", "失败！删除操作失败，该项可能已被删除，请刷新！");
+            }
+        }
+        catch (Exception)
+        {
+            json.Accumulate("state", -1);
+            json.Accumulate("data", "删除失败！是否存在关联信息");
+        }
+        Response.Write(json);
+        // Response.End stops the page here so only the JSON reaches the client and the list is
+        // never rendered.
+        Response.End();
+    }
+
+    /// <summary>
+    /// 批量删除记录
+    /// </summary>
+    /// <param name="list"></param>
+    private void Delete(string[] list)
+    {
+        PS_BLL.N25175_Class_BLL bll = new PS_BLL.N25175_Class_BLL();
+
+        JsonObject json = new JsonObject();
+        // Ids go to the BLL unparsed; state is always 1 and the caller reads the returned count
+        // from data to see how many were removed.
+        int count = bll.Delete(list);
+        json.Accumulate("state", 1);
+        json.Accumulate("data", string.Format("共删除{0}项！", count));
+        Response.Write(json);
+        Response.End();
+    }
+    #endregion
+    #region 列表页面
+    /// <summary>
+    /// 列表
+    /// </summary>
+    private void GetPageInfo()
+    {
+        // Defaults are page 1 with 14 rows; a failed TryParse sets the value to 0, so a
+        // non-numeric page or rows yields a zero value rather than the default.
+        int pageIndex = 1;
+        int pageSize = 14;
+        if (Request["page"] != null) int.TryParse(Request["page"], out pageIndex);
+        if (Request["rows"] != null) int.TryParse(Request["rows"], out pageSize);
+
+        #region 绑定主页
+        PS_BLL.N25175_Class_BLL bll = new PS_BLL.N25175_Class_BLL();
+        //字段
+        SqlColumn column = BuilderColumn();
+        SqlFrom from = BuilderFrom();
+        //条件
+        SqlWhere parameter = BuilderWhere();
+        //排序
+        SqlOrder order = BuilderOrder();
+        //总数
+        int totalCount = 0;
+        //开始索引
+        int startIndex = (pageIndex == 1) ? 1 : ((pageIndex - 1) * pageSize + 1);
+        //结束索引
+        int endIndex = (startIndex == 1) ? pageSize : (startIndex + pageSize - 1);
+
+        // totalCount is filled by the BLL and drives the pager, so it must be read after this
+        // call.
+        DataTable dt = bll.Pageing(column.ToColumn(), from.ToFrom(), parameter.ToWhere(), order.ToOrder(),parameter.ToParameter(), startIndex, endIndex, ref totalCount);
+        rptData.DataSource = dt;
+        rptData.DataBind();
+        StaticOper.markPageNav(Page, litPage, totalCount, pageIndex, pageSize, 4, 5);
+        #endregion
+    }
+
+    /// <summary>
+    /// 字段生成器
+    /// </summary>
+    private SqlColumn BuilderColumn()
+    {
+        SqlColumn column = new SqlColumn();
+        // c_id is exposed as id, which is why SortColumns lists id.
+        column.Add("c_id", "id");
+        column.Add("c_index");
+        column.Add("c_year");
+        column.Add("c_name");
+        column.Add("c_cdate");
+        column.Add("c_udate");
+        return column;
+    }
+
+    /// <summary>
+    /// 生成From
+    /// </summary>
+    private SqlFrom BuilderFrom()
+    {
+        return new SqlFrom(PS_DAL.N25175_Class_DAL.TableName);
+    }
+
+    /// <summary>
+    /// 条件
+    /// </summary>
+    /// <returns></returns>
+    private SqlWhere BuilderWhere()
+    {
+        SqlWhere obj = new SqlWhere();
+        if (NotEmptyAndNull(Request["name"]))
+            obj.Add("c_name", Request["name"].ToString(), OperType.Like);
+        // The year filter is added only when it parses as an integer; other text is ignored rather
+        // than rejected.
+        if (NotEmptyAndNull(Request["year"]))
+        {
+            int parse = 0;
+            if (int.TryParse(Request["year"], out parse))
+                obj.Add("c_year", parse, OperType.Like);
+        }
+
+        return obj;
+    }
+
+    /// <summary>
+    /// 验证非空
+    /// </summary>
+    /// <param name="value"></param>
+    /// <returns></returns>
+    private bool NotEmptyAndNull(object value)
+    {
+        // Whitespace-only values count as empty, so a blank search box adds no condition.
+        return (value != null && value.ToString().Trim() != string.Empty);
+    }
+
+    /// <summary>
+    /// 排序生成器
+    /// </summary>
+    /// <returns></returns>
+    private SqlOrder BuilderOrder()
+    {
+        SqlOrder order = new SqlOrder();
+        // The sort column must appear in SortColumns because it reaches the ORDER BY text; an
+        // unknown or missing column falls back to the default order.
+        if (Request["sort"] != null && Request["order"] != null && Request["sort"].ToString() != string.Empty
+            && Array.IndexOf(SortColumns, Request["sort"].ToString()) >= 0)
+        {
+            string sort = Request["sort"].ToString();
+            // Any order value other than desc, in any case, sorts ascending.
+            bool desc = Request["order"].ToString().ToLower() == "desc" ? true : false;
+            order.Add(sort, desc);
+            // c_index is a tie-breaker so rows with equal sort values keep a stable page order.
+            order.Add("c_index", false);
+        }
+        else
+        {
+            // Default order is newest year first, then c_index descending.
+            order.Add("c_year", true);
+            order.Add("c_index", true);
+
+        }
+        return order;
+    }
+    #endregion
+}

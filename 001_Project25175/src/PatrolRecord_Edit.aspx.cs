@@ -1,0 +1,114 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Train_BLL;
+using Train_Common;
+using PS_Model;
+
+public partial class sys_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            //bind  
+            if (!string.IsNullOrEmpty(Request["id"]))
+            {
+                Guid key = new Guid(Request["id"]);
+                ViewState["key"] = key;
+                PS_BLL.N25175_PatrolRecord_BLL BLL_N25175_PatrolRecord = new PS_BLL.N25175_PatrolRecord_BLL();
+                PS_Model.N25175_PatrolRecord_Model m = BLL_N25175_PatrolRecord.GetModel(key);
+                if (m == null) Server.Transfer(string.Format("PatrolRecord_Add.aspx?id={0}", key), true);
+                this.ddlZaiGang.Text = m.pr_tState.ToString();
+                this.ddlBZGYY.Text = m.pr_truancyCauses.ToString();
+                this.txtjsqkms.Text = m.pr_tNote;
+                this.cbwsj.Checked = m.pr_wsj;
+                this.cbsj.Checked = m.pr_sj;
+                this.cbcdx.Checked = m.pr_cdx;
+                this.cbcn.Checked = m.pr_cnsh;
+                this.cbqt.Checked = m.pr_qt;
+                this.txtqt.Text = m.pr_qtnote;
+
+                if (m.pr_attendance == 1) rbcd.Checked = true;
+                else if (m.pr_attendance == 2) rbzt.Checked = true;
+                else if (m.pr_attendance == 0) rbzc.Checked = true;
+                else if (m.pr_attendance == 3) rbcdzt.Checked = true;
+                else throw new Exception("无效的学生出勤情况！");
+
+                PS_BLL.N25175_Censor_BLL bll_N25175_Censor = new PS_BLL.N25175_Censor_BLL();
+                System.Data.DataTable dt = bll_N25175_Censor.GetOption();
+                Train_Common.StaticOper.FillDwList(dt, this.ddlCensor, true);
+                //赋值
+                this.ddlCensor.Text = m.pr_censor.ToString();
+            }
+            else
+            {
+                Response.Write("无效参数！");
+                Response.End();
+            }
+
+        }
+    }
+    protected void btnSubmit_Click(object sender, EventArgs e)
+    {
+        Guid pr_censor = new Guid(this.ddlCensor.Text);
+
+        int pr_tState = Convert.ToInt32(this.ddlZaiGang.Text.Trim());
+        int pr_truancyCauses = -1;
+        if (pr_tState == 0) pr_truancyCauses = Convert.ToInt32(this.ddlBZGYY.Text);
+        string pr_tNote = Train_Common.PageValidate.InputText(this.txtjsqkms.Text, 255);
+
+        bool pr_wsj = this.cbwsj.Checked;
+        bool pr_sj = this.cbsj.Checked;
+        bool pr_cdx = this.cbcdx.Checked;
+        bool pr_cnsh = this.cbcn.Checked;
+        bool pr_qt = this.cbqt.Checked;
+        string pr_qtnote = Train_Common.PageValidate.InputText(this.txtqt.Text, 255);
+        bool pr_sState = true;
+        if (pr_wsj || pr_sj || pr_cdx || pr_cnsh || pr_qt) pr_sState = false;
+
+        int pr_attendance = -1;
+        if (rbcd.Checked) pr_attendance = 1;
+        else if (rbzt.Checked) pr_attendance = 2;
+        else if (rbzc.Checked) pr_attendance = 0;
+        else if (rbcdzt.Checked) pr_attendance = 3;
+        else throw new Exception("无效的学生出勤情况！");
+
+        string key = ViewState["key"].ToString();
+        DateTime pr_udate = DateTime.Now;
+
+        //赋值
+        PS_Model.N25175_PatrolRecord_Model m = new PS_Model.N25175_PatrolRecord_Model();
+        PS_BLL.N25175_PatrolRecord_BLL BLL_N25175_PatrolRecord = new PS_BLL.N25175_PatrolRecord_BLL();
+
+        m.pr_id = new Guid(key);
+        m.pr_censor = pr_censor;
+        m.pr_tState = pr_tState;
+        m.pr_truancyCauses = pr_truancyCauses;
+        m.pr_tNote = pr_tNote;
+        m.pr_attendance = pr_attendance;
+        m.pr_sState = pr_sState;
+        m.pr_cnsh = pr_cnsh;
+        m.pr_qt = pr_qt;
+        m.pr_qtnote = pr_qtnote;
+        m.pr_wsj = pr_wsj;
+        m.pr_sj = pr_sj;
+        m.pr_cdx = pr_cdx;
+        m.pr_udate = pr_udate;
+
+        if (BLL_N25175_PatrolRecord.Update(m))
+        {
+            Train_Common.MessageBox.WriterScript(this, string.Format("window.parent.CensorEditComplete('{0}')", m.pr_id));
+
+        }
+        else
+        {
+            MessageBox.Show(this, "错误！编辑巡查报告失败！");
+        }
+    }
+}

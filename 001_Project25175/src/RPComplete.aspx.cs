@@ -1,0 +1,25 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+public partial class regsiter_RPComplete : System.Web.UI.Page, IRequiresSessionState
+{
+    protected regsiter_RHead RHead;
+    protected regsiter_RFooter RFooter;
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+    protected System.Web.Profile.DefaultProfile Profile
+    {
+        get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
+    }
+    protected HttpApplication ApplicationInstance
+    {
+        get { return (HttpApplication)Context.ApplicationInstance; }
+    }
+}

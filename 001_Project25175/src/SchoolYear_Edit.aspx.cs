@@ -1,0 +1,105 @@
+using System;
+using System.Web;
+using System.Web.Profile;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using PS_BLL;
+using PS_Model;
+using Train_Common;
+
+public partial class sys_Setting_SchoolYear_SchoolYear_Edit : System.Web.UI.Page
+{
+    #region 属性
+    protected new DefaultProfile Profile
+    {
+        get
+        {
+            return (DefaultProfile)this.Context.Profile;
+        }
+    }
+    protected new HttpApplication ApplicationInstance
+    {
+        get
+        {
+            return this.Context.ApplicationInstance;
+        }
+    }
+    #endregion
+    #region 事件
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            // The id is kept in ViewState so the postback in Save updates the same record; a
+            // missing id ends the request.
+            if (Request["id"] != null)
+            {
+                this.ViewState["key"] = Request["id"].ToString();
+                N25175_SchoolYear_BLL bll = new N25175_SchoolYear_BLL();
+                // A malformed id throws here rather than showing the "no longer exists" message.
+                N25175_SchoolYear_Model model = bll.GetModel(new Guid(this.ViewState["key"].ToString()));
+                if (model == null)
+                {
+                    Response.Write("信息已不存在！");
+                    Response.End();
+                }
+                else
+                {
+                    this.txty_name.Text = model.DBNull_y_name ? string.Empty : model.y_name;
+                }
+            }
+            else
+            {
+                Response.Write("无效参数！");
+                Response.End();
+            }
+        }
+    }
+    protected void btnSubmit_Click(object sender, EventArgs e)
+    {
+        // Save returns 1 on success, 2 when the update fails, 3 when validation already showed its
+        // own message.
+        int intResult = Save();
+        if (intResult == 1)
+        {
+            MessageBox.WriterScript(this.Page, "window.parent.reload();");
+        }
+        else if (intResult == 2)
+        {
+            MessageBox.Show(this.Page, "错误！保存失败");
+        }
+    }
+    #endregion
+    #region 方法
+    /// <summary>
+    /// 保存
+    /// </summary>
+    /// <returns></returns> 
+    private int Save()
+    {
+        #region 验证
+        // The length is checked before InputText so the user sees the actual count instead of a
+        // silently cut value.
+        if (this.txty_name.Text.Length > 50)
+        {
+            MessageBox.Show(this.Page, "学年最多只能填写50个字符！当前" + this.txty_name.Text.Length + "字符");
+            return 3;
+        }
+        string name = PageValidate.InputText(this.txty_name.Text, 50);
+        #endregion
+        DateTime now = DateTime.Now;
+        N25175_SchoolYear_Model model = new N25175_SchoolYear_Model();
+        N25175_SchoolYear_BLL bll = new N25175_SchoolYear_BLL();
+        // Only the name and update time are set; the created date is not part of this model
+        // instance.
+        model.y_id = new Guid(this.ViewState["key"].ToString());
+        model.y_name = name;
+        model.y_udate = now;
+        if(!bll.Update(model))
+        {
+            return 2;
+        }
+        return 1;
+    }
+    #endregion
+}
