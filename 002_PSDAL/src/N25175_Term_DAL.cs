@@ -114,27 +114,27 @@ namespace PS_DAL
 			List<string> ColumnList = new List<string>();
 			// Only assigned fields are inserted, and tr_index is never written here. A set DBNull
 			// flag sends SQL NULL.
-			if (model.IsAssignmentr_tr_id)
+			if (model.IsAssignment_tr_id)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_id);
 				paramList.Add(tr_idParam(model.DBNull_tr_id==true? Convert.DBNull : (Object)model.tr_id));
 			}
-			if (model.IsAssignmentr_tr_year)
+			if (model.IsAssignment_tr_year)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_year);
 				paramList.Add(tr_yearParam(model.DBNull_tr_year==true? Convert.DBNull : (Object)model.tr_year));
 			}
-			if (model.IsAssignmentr_tr_name)
+			if (model.IsAssignment_tr_name)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_name);
 				paramList.Add(tr_nameParam(model.DBNull_tr_name==true? Convert.DBNull : (Object)model.tr_name));
 			}
-			if (model.IsAssignmentr_tr_cdate)
+			if (model.IsAssignment_tr_cdate)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_cdate);
 				paramList.Add(tr_cdateParam(model.DBNull_tr_cdate==true? Convert.DBNull : (Object)model.tr_cdate));
 			}
-			if (model.IsAssignmentr_tr_udate)
+			if (model.IsAssignment_tr_udate)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_udate);
 				paramList.Add(tr_udateParam(model.DBNull_tr_udate==true? Convert.DBNull : (Object)model.tr_udate));
@@ -189,22 +189,22 @@ namespace PS_DAL
 			StringBuilder strSql = new StringBuilder();
 			// tr_id is never updated here; it only selects the row.
 			strSql.Append(string.Format("Update {0} Set ", TableName));
-			if (model.IsAssignmentr_tr_year)
+			if (model.IsAssignment_tr_year)
 			{
 				strSql.Append(string.Format("{0} = @{0},", tr_year));
 				paramList.Add(tr_yearParam(model.DBNull_tr_year==true? Convert.DBNull : (Object)model.tr_year));
 			}
-			if (model.IsAssignmentr_tr_name)
+			if (model.IsAssignment_tr_name)
 			{
 				strSql.Append(string.Format("{0} = @{0},", tr_name));
 				paramList.Add(tr_nameParam(model.DBNull_tr_name==true? Convert.DBNull : (Object)model.tr_name));
 			}
-			if (model.IsAssignmentr_tr_cdate)
+			if (model.IsAssignment_tr_cdate)
 			{
 				strSql.Append(string.Format("{0} = @{0},", tr_cdate));
 				paramList.Add(tr_cdateParam(model.DBNull_tr_cdate==true? Convert.DBNull : (Object)model.tr_cdate));
 			}
-			if (model.IsAssignmentr_tr_udate)
+			if (model.IsAssignment_tr_udate)
 			{
 				strSql.Append(string.Format("{0} = @{0},", tr_udate));
 				paramList.Add(tr_udateParam(model.DBNull_tr_udate==true? Convert.DBNull : (Object)model.tr_udate));
