@@ -1,18 +1,58 @@
 #!/usr/bin/env bash
-# 构建、测试与启动。
-#   bash run.sh test    构建全部项目并在 mono 下运行测试
+# 构建、测试与启动网站。
+#   bash run.sh test    构建全部项目，启动 PostgreSQL 与 SQL Server 替身，在 mono 下运行测试，再停止所启动的服务
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
+RUN=$ROOT/.run
+SITE=$ROOT/001_Project25175/src
 XUNIT=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
+PIDS=()
+PG_CLUSTER=
 
 build() {
     dotnet build "$ROOT/Project25175.slnx" -nologo -v q
 }
 
+# 等待命令成功，最多 $1 秒
+wait_for() {
+    local seconds=$1; shift
+    for _ in $(seq "$seconds"); do
+        if "$@" >/dev/null 2>&1; then return 0; fi
+        sleep 1
+    done
+    echo "timed out waiting for: $*" >&2
+    return 1
+}
+
+start_postgres() {
+    if ! pg_isready -q -h 127.0.0.1; then
+        PG_CLUSTER=$(pg_lsclusters -h | awk 'NR==1 {print $1 " " $2}')
+        pg_ctlcluster $PG_CLUSTER start
+        wait_for 30 pg_isready -q -h 127.0.0.1
+    fi
+    su postgres -c "psql -qc \"ALTER USER postgres PASSWORD 'postgres'\""
+}
+
+start_all() {
+    mkdir -p "$RUN"
+    start_postgres
+    dotnet "$ROOT/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll" "$SITE/Web.config" "$SITE/App_Data/N25175.sql" >"$RUN/sqlserver.log" 2>&1 &
+    PIDS+=($!)
+    wait_for 60 grep -q listening "$RUN/sqlserver.log"
+}
+
+stop_all() {
+    for pid in "${PIDS[@]}"; do kill "$pid" 2>/dev/null || true; done
+    wait 2>/dev/null || true
+    if [ -n "$PG_CLUSTER" ]; then pg_ctlcluster $PG_CLUSTER stop || true; fi
+}
+
 case "${1:-}" in
     test)
         build
+        trap stop_all EXIT
+        start_all
         mono "$XUNIT" "$ROOT/008_Tests/bin/Debug/net48/Project25175.Tests.dll"
         ;;
     *)
