@@ -97,7 +97,7 @@ namespace Project25175.Tests
         public void LessonAndPatrolRecordStoreDatesAndANullTeacher()
         {
             TestData data = new TestData().Basics();
-            DateTime day = new DateTime(2031, 5, 6);
+            DateTime day = data.Monday;
             Guid lesson = data.Lesson(day, 2, withTeacher: false);
             DataRow dr = new N25175_Lesson_DAL().GetModelData(lesson, null);
             Assert.Equal(day, dr["l_sectionDate"]);
@@ -129,7 +129,7 @@ namespace Project25175.Tests
 
             Assert.True(new N25175_Censor_DAL().isExistUser(data.Name("user"), Guid.NewGuid()));
             Assert.False(new N25175_Censor_DAL().isExistUser(data.Name("user"), data.Censor));
-            Assert.Equal(data.Censor, new N25175_Censor_DAL().LoginModel(data.Name("user"), "pass")["cr_id"]);
+            Assert.Equal(data.Censor, new N25175_Censor_DAL().LoginModel(data.Name("user"), PS_BLL.N25175_Censor_BLL.EncryptPass("pass"))["cr_id"]);
             Assert.Null(new N25175_Censor_DAL().LoginModel(data.Name("user"), "wrong"));
 
             N25175_SystemAdmin_DAL admin = new N25175_SystemAdmin_DAL();
@@ -142,7 +142,7 @@ namespace Project25175.Tests
             Assert.Equal(adminId, admin.GetPhoneModel(data.Name("139"))["sa_id"]);
             Assert.Null(admin.GetPhoneModel(data.Name("000")));
 
-            DateTime day = new DateTime(2031, 6, 2);
+            DateTime day = data.Monday;
             data.PatrolRecord(data.Lesson(day, 1), 0, 5, 0);
             data.PatrolRecord(data.Lesson(day, 2), 0, 5, 0);
             data.PatrolRecord(data.Lesson(day, 3), 1, -1, 0);

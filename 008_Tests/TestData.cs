@@ -12,7 +12,12 @@ namespace Project25175.Tests
     /// </summary>
     public class TestData
     {
+        private static readonly Random Random = new Random();
         public readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+        /// <summary>
+        /// 本测试独用的一个星期一，其它测试的课节不在这一周
+        /// </summary>
+        public readonly DateTime Monday = new DateTime(2100, 1, 4).AddDays(7 * Random.Next(40000));
         public Guid SchoolYear, Term, Class, Course, Teacher, Censor;
 
         public string Name(string prefix)
@@ -37,7 +42,7 @@ namespace Project25175.Tests
             Teacher = Guid.NewGuid();
             new N25175_Teacher_DAL().Add(new N25175_Teacher_Model { t_id = Teacher, t_name = Name("王"), t_phone = "", t_idNumber = "", t_note = "", t_cdate = now, t_udate = now }, null);
             Censor = Guid.NewGuid();
-            new N25175_Censor_DAL().Add(new N25175_Censor_Model { cr_id = Censor, cr_name = "巡查员", cr_user = Name("user"), cr_pass = "pass", cr_cancel = false, cr_cdate = now, cr_udate = now }, null);
+            new N25175_Censor_DAL().Add(new N25175_Censor_Model { cr_id = Censor, cr_name = "巡查员", cr_user = Name("user"), cr_pass = PS_BLL.N25175_Censor_BLL.EncryptPass("pass"), cr_cancel = false, cr_cdate = now, cr_udate = now }, null);
             return this;
         }
 
