@@ -1,0 +1,4 @@
+public partial class phone_PatrolRecord_CurrentDayPatrolRecord
+{
+    protected global::System.Web.UI.WebControls.Repeater rptLesson;
+}

@@ -1,0 +1,4 @@
+public partial class sys_Lesson_LessonManager
+{
+    protected global::System.Web.UI.WebControls.Literal litShow;
+}

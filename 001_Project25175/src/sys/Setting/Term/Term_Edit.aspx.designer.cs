@@ -1,0 +1,5 @@
+public partial class sys_Setting_Term_Term_Edit
+{
+    protected global::System.Web.UI.WebControls.DropDownList ddlSchoolYear;
+    protected global::System.Web.UI.WebControls.TextBox txtTerm;
+}
