@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -61,21 +62,23 @@ namespace Project25175.Tests
                 foreach (KeyValuePair<string, string> field in fields)
                     form[field.Key] = field.Value;
             form[button] = "submit";
+            Match action = Regex.Match(page.Body, "<form [^>]*action=\"([^\"]*)\"");
+            string url = action.Success ? new Uri(new Uri(new Uri(SiteUrl), page.Url), WebUtility.HtmlDecode(action.Groups[1].Value)).PathAndQuery : page.Url;
             if (file == null)
             {
                 StringBuilder body = new StringBuilder();
-                foreach (KeyValuePair<string, string> field in form)
+                foreach (KeyValuePair<string, string> field in form.Where(f => f.Value != null))
                     body.Append(WebUtility.UrlEncode(field.Key)).Append('=').Append(WebUtility.UrlEncode(field.Value)).Append('&');
-                return Send(page.Url, "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(body.ToString()));
+                return Send(url, "application/x-www-form-urlencoded", Encoding.UTF8.GetBytes(body.ToString()));
             }
             string boundary = "----" + Guid.NewGuid().ToString("N");
             MemoryStream ms = new MemoryStream();
-            foreach (KeyValuePair<string, string> field in form)
+            foreach (KeyValuePair<string, string> field in form.Where(f => f.Value != null))
                 Write(ms, string.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"\r\n\r\n{2}\r\n", boundary, field.Key, field.Value));
             Write(ms, string.Format("--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; filename=\"lesson.xls\"\r\nContent-Type: application/vnd.ms-excel\r\n\r\n", boundary, fileField));
             ms.Write(file, 0, file.Length);
             Write(ms, string.Format("\r\n--{0}--\r\n", boundary));
-            return Send(page.Url, "multipart/form-data; boundary=" + boundary, ms.ToArray());
+            return Send(url, "multipart/form-data; boundary=" + boundary, ms.ToArray());
         }
 
         private static void Write(Stream stream, string text)
