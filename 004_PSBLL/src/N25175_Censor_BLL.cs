@@ -91,7 +91,7 @@ namespace PS_BLL
             N25175_Censor_Model model = DataConvert.ToModel<N25175_Censor_Model>(dal.LoginModel(user, EncryptPass(pass)));
             if (model == null)
                 return "用户名或密码错误，登录失败！";
-            if (!model.DBNull_cr_cancel && model.cr_cancel)
+            if (model.cr_cancel)
                 return "该巡查员已注销，无法登录！";
             DateTime expires = autoLogin ? DateTime.Now.AddDays(30) : DateTime.MinValue;
             CookieEncrypt.SetCookie(LoginKey, model.cr_id.ToString(), expires);

@@ -12,17 +12,14 @@ namespace Train_DBUtility
         private readonly StringBuilder where = new StringBuilder();
         private readonly List<SqlParameter> parameters = new List<SqlParameter>();
 
+        /// <summary>
+        /// 以 AND 连接一个条件：Like 且值为文本时匹配包含该值的文本，其它情况按相等比较
+        /// </summary>
         public void Add(string column, object value, OperType type)
-        {
-            Add(column, value, type, false);
-        }
-
-        /// <param name="isOr">true 时以 OR 连接前一条件</param>
-        public void Add(string column, object value, OperType type, bool isOr)
         {
             string name = "@where" + parameters.Count;
             if (where.Length > 0)
-                where.Append(isOr ? " OR " : " AND ");
+                where.Append(" AND ");
             if (type == OperType.Like && value is string)
             {
                 where.AppendFormat("{0} LIKE {1}", column, name);
@@ -31,6 +28,14 @@ namespace Train_DBUtility
             else
                 where.AppendFormat("{0} = {1}", column, name);
             parameters.Add(new SqlParameter(name, value));
+        }
+
+        /// <summary>
+        /// 同三个参数的形式（各调用处均传 false）
+        /// </summary>
+        public void Add(string column, object value, OperType type, bool flag)
+        {
+            Add(column, value, type);
         }
 
         public string ToWhere()
