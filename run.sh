@@ -66,6 +66,7 @@ case "${1:-}" in
     start)
         build
         trap stop_all EXIT
+        trap 'exit 130' INT TERM
         start_all
         echo "网站已启动：$SITE_URL （Ctrl-C 停止）"
         wait
