@@ -12,14 +12,6 @@ namespace Project25175.Tests
     /// </summary>
     public class AdminSiteTests
     {
-        private static Dictionary<string, string> Fields(params string[] pairs)
-        {
-            Dictionary<string, string> fields = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2)
-                fields[pairs[i]] = pairs[i + 1];
-            return fields;
-        }
-
         [Fact]
         public void LoginEndsAtTheLicenceRefusalAndPagesWithoutTheCookieGoToLogin()
         {
@@ -28,7 +20,7 @@ namespace Project25175.Tests
             Assert.Equal("image/png", captcha.ContentType.ToLower());
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, new[] { captcha.Bytes[0], captcha.Bytes[1], captcha.Bytes[2], captcha.Bytes[3] });
 
-            Web.Reply login = web.PostBack(web.Get("/sys/Login.aspx"), "btnLogin", Fields("txtUser", "admin", "txtPass", "pass", "txtValid", "x"));
+            Web.Reply login = web.PostBack(web.Get("/sys/Login.aspx"), "btnLogin", Web.Fields("txtUser", "admin", "txtPass", "pass", "txtValid", "x"));
             Assert.Contains(regsiter.RegisterClient.Refusal, login.Body);
             Assert.Null(login.Location);
 
@@ -53,7 +45,7 @@ namespace Project25175.Tests
             Web web = new Web();
             web.LoginAdmin(data);
             string list = string.Format("/sys/Setting/{0}/{0}.aspx", section);
-            Func<string, Dictionary<string, string>> fields = name => Fields(nameField, name, "ddlSchoolYear", data.SchoolYear.ToString(), "txt_year", "2024", "txtcr_user", name + "u", "txtcr_pass", "p");
+            Func<string, Dictionary<string, string>> fields = name => Web.Fields(nameField, name, "ddlSchoolYear", data.SchoolYear.ToString(), "txt_year", "2024", "txtcr_user", name + "u", "txtcr_pass", "p");
 
             string tag = data.Tag + "s";
             foreach (string name in new[] { "甲" + tag, "乙" + tag })
@@ -88,16 +80,16 @@ namespace Project25175.Tests
             Guid id = web.LoginAdmin(data);
             N25175_SystemAdmin_BLL bll = new N25175_SystemAdmin_BLL();
 
-            Web.Reply wrong = web.PostBack(web.Get("/sys/UpdatePass.aspx"), "btnSubmit", Fields("txtsa_user", data.Name("admin"), "txtsa_pass", "wrong", "txtNewUser", data.Name("new"), "txtNewPass", "np", "txtNewPass2", "np"));
+            Web.Reply wrong = web.PostBack(web.Get("/sys/UpdatePass.aspx"), "btnSubmit", Web.Fields("txtsa_user", data.Name("admin"), "txtsa_pass", "wrong", "txtNewUser", data.Name("new"), "txtNewPass", "np", "txtNewPass2", "np"));
             Assert.Contains("原用户名或密码不正确，请重新填写！", wrong.Body);
-            Web.Reply right = web.PostBack(web.Get("/sys/UpdatePass.aspx"), "btnSubmit", Fields("txtsa_user", data.Name("admin"), "txtsa_pass", "pass", "txtNewUser", data.Name("new"), "txtNewPass", "np", "txtNewPass2", "np"));
+            Web.Reply right = web.PostBack(web.Get("/sys/UpdatePass.aspx"), "btnSubmit", Web.Fields("txtsa_user", data.Name("admin"), "txtsa_pass", "pass", "txtNewUser", data.Name("new"), "txtNewPass", "np", "txtNewPass2", "np"));
             Assert.Contains("已保存修改密码！", right.Body);
             Assert.Equal(id, bll.LoginModel(data.Name("new"), N25175_SystemAdmin_BLL.EncryptPass("np")).sa_id);
 
             Web.Reply question = web.Get("/sys/index/Question.aspx");
             Assert.Contains("问题", question.Body);
-            Assert.Contains("修改失败，旧提问回答错误！", web.PostBack(question, "btnSubmit", Fields("txtOldAnswer", "错", "txtNewQuestion", "新问题", "txtNewAnswer", "新回答")).Body);
-            Assert.Contains("已成功修改，找回密码提问与回答！", web.PostBack(question, "btnSubmit", Fields("txtOldAnswer", "回答", "txtNewQuestion", "新问题", "txtNewAnswer", "新回答")).Body);
+            Assert.Contains("修改失败，旧提问回答错误！", web.PostBack(question, "btnSubmit", Web.Fields("txtOldAnswer", "错", "txtNewQuestion", "新问题", "txtNewAnswer", "新回答")).Body);
+            Assert.Contains("已成功修改，找回密码提问与回答！", web.PostBack(question, "btnSubmit", Web.Fields("txtOldAnswer", "回答", "txtNewQuestion", "新问题", "txtNewAnswer", "新回答")).Body);
             N25175_SystemAdmin_Model model = bll.GetModel(id);
             Assert.Equal(new[] { "新问题", "新回答" }, new[] { model.sa_question, model.sa_answer });
         }

@@ -18,14 +18,6 @@ namespace Project25175.Tests
     /// </summary>
     public class LessonSiteTests
     {
-        private static Dictionary<string, string> Fields(params string[] pairs)
-        {
-            Dictionary<string, string> fields = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2)
-                fields[pairs[i]] = pairs[i + 1];
-            return fields;
-        }
-
         /// <summary>
         /// 课表：第3行星期（合并单元格），第4行时段，第5行节次，第6行起每行一个班级
         /// </summary>
@@ -65,7 +57,7 @@ namespace Project25175.Tests
                 new[] { classA, "语文" + data.Tag + "\n张" + data.Tag + "\n101", "数学" + data.Tag + "\n张" + data.Tag, "" },
                 new[] { classB, "英语" + data.Tag, "", "体育" + data.Tag + "\n李" + data.Tag + "\n操场" });
             string start = data.Monday.ToString("yyyy-MM-dd"), end = data.Monday.AddDays(1).ToString("yyyy-MM-dd");
-            Dictionary<string, string> fields = Fields("txtStart", start, "txtEnd", end, "ddlTerm", data.Term.ToString());
+            Dictionary<string, string> fields = Web.Fields("txtStart", start, "txtEnd", end, "ddlTerm", data.Term.ToString());
 
             Web.Reply import = web.PostBack(web.Get("/sys/Lesson/LessonImport.aspx"), "btnSubmit", fields, "txtFile", xls);
             Assert.Equal(302, import.Status);
@@ -90,7 +82,7 @@ namespace Project25175.Tests
             Web web = new Web();
             web.LoginAdmin(data);
             string date = data.Monday.ToString("yyyy-MM-dd");
-            Web.Reply add = web.PostBack(web.Get("/sys/Lesson/Lesson_Add.aspx"), "btnSubmit", Fields("ddlTerm", data.Term.ToString(), "ddlClass", data.Class.ToString(),
+            Web.Reply add = web.PostBack(web.Get("/sys/Lesson/Lesson_Add.aspx"), "btnSubmit", Web.Fields("ddlTerm", data.Term.ToString(), "ddlClass", data.Class.ToString(),
                 "ddlTeacher", data.Teacher.ToString(), "ddll_timeSlot", "上午", "ddlSection", "3", "ddlCourse", data.Course.ToString(), "txtclassroom", "A101", "txtl_sectionDate", date));
             Assert.Equal(string.Format("/sys/Lesson/LessonManager.aspx?start={0}&end={0}", date), add.Location);
             N25175_Lesson_BLL bll = new N25175_Lesson_BLL();
@@ -98,9 +90,9 @@ namespace Project25175.Tests
             Guid nextWeek = data.Lesson(data.Monday.AddDays(7), 3);
 
             string edit = "/sys/Lesson/Lesson_Edit.aspx?id=" + lesson;
-            Assert.Contains("window.parent.LessonEditComplete();", web.PostBack(web.Get(edit), "btnSubmit", Fields("txtclassroom", "B202")).Body);
+            Assert.Contains("window.parent.LessonEditComplete();", web.PostBack(web.Get(edit), "btnSubmit", Web.Fields("txtclassroom", "B202")).Body);
             Assert.Equal(new[] { "B202", "101" }, new[] { bll.GetModel(lesson).l_classroom, bll.GetModel(nextWeek).l_classroom });
-            Assert.Contains("window.parent.LessonEditComplete();", web.PostBack(web.Get(edit), "btnSubmit", Fields("txtclassroom", "C303", "ddlTeacher", "", "cbCascade", "on")).Body);
+            Assert.Contains("window.parent.LessonEditComplete();", web.PostBack(web.Get(edit), "btnSubmit", Web.Fields("txtclassroom", "C303", "ddlTeacher", "", "cbCascade", "on")).Body);
             Assert.Equal(new[] { "C303", "C303" }, new[] { bll.GetModel(lesson).l_classroom, bll.GetModel(nextWeek).l_classroom });
             Assert.True(bll.GetModel(nextWeek).DBNull_l_teacher);
 
@@ -115,7 +107,7 @@ namespace Project25175.Tests
             Web web = new Web();
             web.LoginAdmin(data);
             Guid lesson = data.Lesson(data.Monday, 1);
-            Web.Reply add = web.PostBack(web.Get("/sys/PatrolRecord/PatrolRecord_Add.aspx?id=" + lesson), "btnSubmit", Fields("ddlCensor", data.Censor.ToString(),
+            Web.Reply add = web.PostBack(web.Get("/sys/PatrolRecord/PatrolRecord_Add.aspx?id=" + lesson), "btnSubmit", Web.Fields("ddlCensor", data.Censor.ToString(),
                 "ddlZaiGang", "0", "ddlBZGYY", "5", "txtjsqkms", "迟到十分钟", "attendance", "rbcd", "cbwsj", "on"));
             Assert.Contains(string.Format("window.parent.CensorSubmitComplete('{0}')", lesson), add.Body);
             N25175_PatrolRecord_Model model = new N25175_PatrolRecord_BLL().GetModel(lesson);
@@ -124,7 +116,7 @@ namespace Project25175.Tests
 
             Web.Reply edit = web.Get("/sys/PatrolRecord/PatrolRecord_Edit.aspx?id=" + lesson);
             Assert.Contains("迟到十分钟", edit.Body);
-            Web.Reply saved = web.PostBack(edit, "btnSubmit", Fields("ddlZaiGang", "1", "attendance", "rbzc", "cbwsj", null));
+            Web.Reply saved = web.PostBack(edit, "btnSubmit", Web.Fields("ddlZaiGang", "1", "attendance", "rbzc", "cbwsj", null));
             Assert.Contains(string.Format("window.parent.CensorEditComplete('{0}')", lesson), saved.Body);
             model = new N25175_PatrolRecord_BLL().GetModel(lesson);
             Assert.Equal(new object[] { 1, -1, 0, false, true }, new object[] { model.pr_tState, model.pr_truancyCauses, model.pr_attendance, model.pr_wsj, model.pr_sState });

@@ -47,6 +47,17 @@ namespace Project25175.Tests
             cookies.Add(new Uri(SiteUrl), new Cookie(name, value));
         }
 
+        /// <summary>
+        /// 表单字段：名称与值交替排列
+        /// </summary>
+        public static Dictionary<string, string> Fields(params string[] pairs)
+        {
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2)
+                fields[pairs[i]] = pairs[i + 1];
+            return fields;
+        }
+
         public Reply Get(string path)
         {
             return Send(path, null, null);
