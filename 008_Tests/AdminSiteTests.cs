@@ -64,8 +64,10 @@ namespace Project25175.Tests
             string edit = string.Format("/sys/Setting/{0}/{0}_Edit.aspx?id={1}", section, first);
             Web.Reply tooLong = web.PostBack(web.Get(edit), "btnSubmit", fields(new string('长', maxLength + 1)));
             Assert.Contains(string.Format("{0}最多只能填写{1}个字符！当前{2}字符", label, maxLength, maxLength + 1), tooLong.Body);
-            Assert.Contains("window.parent.reload();", web.PostBack(web.Get(edit), "btnSubmit", fields("丙" + tag)).Body);
-            Assert.Equal(first, idOf("丙" + tag));
+            string renamed = data.Tag.Substring(1); // 巡查员姓名最多10个字符
+            Assert.Contains("window.parent.reload();", web.PostBack(web.Get(edit), "btnSubmit", fields("<i>" + renamed)).Body);
+            Assert.Contains("<td>i" + renamed + "</td>", web.Get(list + "?name=" + renamed).Body);
+            Assert.Equal(first, idOf("i" + renamed));
 
             Assert.Equal("{\"state\":1,\"data\":\"已成功删除该项！\"}", web.Get(list + "?did=" + first).Body);
             Assert.Equal("{\"state\":1,\"data\":\"共删除1项！\"}", web.Get(list + "?dlist=" + second + "," + first).Body);
