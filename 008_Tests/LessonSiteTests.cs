@@ -96,8 +96,10 @@ namespace Project25175.Tests
             Assert.Equal(new[] { "C303", "C303" }, new[] { bll.GetModel(lesson).l_classroom, bll.GetModel(nextWeek).l_classroom });
             Assert.True(bll.GetModel(nextWeek).DBNull_l_teacher);
 
+            data.PatrolRecord(lesson, 1, -1, 0);
             Assert.Equal("{\"state\":1}", web.Get("/sys/Lesson/LessonManager.aspx?did=" + lesson).Body);
             Assert.Null(bll.GetModel(lesson));
+            Assert.Null(new N25175_PatrolRecord_BLL().GetModel(lesson));
         }
 
         [Fact]

@@ -40,11 +40,18 @@ namespace PS_BLL
         }
 
         /// <summary>
-        /// 删除
+        /// 在一个事务中删除课节及其巡查报告（巡查报告的编号即课节的编号）
         /// </summary>
         public bool Delete(Guid key)
         {
-            return dal.Delete("l_id=@l_id", null, dal.l_idParam(key));
+            bool result = false;
+            BLLHelper.Transaction(tran =>
+            {
+                N25175_PatrolRecord_DAL patrolRecordDal = new N25175_PatrolRecord_DAL();
+                patrolRecordDal.DeleteWhere("pr_id=@pr_id", tran, patrolRecordDal.pr_idParam(key));
+                result = dal.Delete("l_id=@l_id", tran, dal.l_idParam(key));
+            });
+            return result;
         }
 
         private static readonly string[] AttendanceText = { "正常", "迟到", "早退", "早退又迟到" };
