@@ -30,6 +30,7 @@ namespace Project25175.Tests
             for (int r = 0; r < header.Length + rows.Length; r++)
             {
                 string[] values = r < header.Length ? header[r] : rows[r - header.Length];
+                if (values == null) continue;
                 IRow row = sheet.CreateRow(r + 2);
                 for (int c = 0; c < values.Length; c++)
                     row.CreateCell(c).SetCellValue(values[c]);
@@ -52,12 +53,18 @@ namespace Project25175.Tests
             TestData data = new TestData().Basics();
             Web web = new Web();
             web.LoginAdmin(data);
-            string classA = "24甲" + data.Tag, classB = "25乙" + data.Tag;
+            string classA = "24甲" + data.Tag, classB = "25乙" + data.Tag, classC = "丙" + data.Tag;
             byte[] xls = Timetable(
                 new[] { classA, "语文" + data.Tag + "\n张" + data.Tag + "\n101", "数学" + data.Tag + "\n张" + data.Tag, "" },
-                new[] { classB, "英语" + data.Tag, "", "体育" + data.Tag + "\n李" + data.Tag + "\n操场" });
+                null,
+                new[] { classB, "英语" + data.Tag, "", "体育" + data.Tag + "\n李" + data.Tag + "\n操场" },
+                new[] { classC });
             string start = data.Monday.ToString("yyyy-MM-dd"), end = data.Monday.AddDays(1).ToString("yyyy-MM-dd");
             Dictionary<string, string> fields = Web.Fields("txtStart", start, "txtEnd", end, "ddlTerm", data.Term.ToString());
+
+            Web.Reply blank = web.PostBack(web.Get("/sys/Lesson/LessonImport.aspx"), "btnSubmit", fields, "txtFile", Timetable(new[] { classA, "语文" + data.Tag }, new[] { "", "音乐" + data.Tag }));
+            Assert.Contains("存在班级为空的课节，请查看课表是否正确！", blank.Body);
+            Assert.Empty(new N25175_Class_BLL().GetMaping(new List<string> { classA }));
 
             Web.Reply import = web.PostBack(web.Get("/sys/Lesson/LessonImport.aspx"), "btnSubmit", fields, "txtFile", xls);
             Assert.Equal(302, import.Status);
@@ -69,7 +76,10 @@ namespace Project25175.Tests
             Assert.Contains(string.Format("<br/>英语{0}<br/></td>", data.Tag), week);
             Assert.Contains(string.Format("李{0}<br/>体育{0}<br/>操场", data.Tag), week);
             Assert.Contains(start + "【周一】", week);
-            Assert.Equal(2024, new N25175_Class_BLL().GetModel(new N25175_Class_BLL().GetMaping(new List<string> { classA })[classA]).c_year);
+            Dictionary<string, Guid> classes = new N25175_Class_BLL().GetMaping(new List<string> { classA, classC });
+            Assert.Equal(new[] { 2024, DateTime.Now.Year }, new[] { classA, classC }.Select(c => new N25175_Class_BLL().GetModel(classes[c]).c_year).ToArray());
+            string sunday = data.Monday.AddDays(6).ToString("yyyy-MM-dd");
+            Assert.Contains(sunday + " 至 " + sunday, web.Get("/sys/Lesson/LessonManager.aspx?start=" + sunday + "&end=none").Body);
 
             Web.Reply again = web.PostBack(web.Get("/sys/Lesson/LessonImport.aspx"), "btnSubmit", fields, "txtFile", xls);
             Assert.Contains(string.Format("{0}至{1}时间段内已经存在课节信息，无法执行导入操作！", start, end), again.Body);

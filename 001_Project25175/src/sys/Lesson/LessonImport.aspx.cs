@@ -107,9 +107,9 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
         {
             DataRow dr = originalityData.Rows[i];//获取行数据
             #region 读取班级信息
-            // Every cell is read as a string; a blank class cell leaves className empty, so
-            // lessons in that row are stored with an empty class name.
-            string className = ToDBC(((string)dr[0]).Trim());//读取课表中的班级字段
+            // A blank or missing class cell leaves className empty; lessons in such a row stop
+            // the import below before anything is written.
+            string className = ToDBC(dr[0].ToString().Trim());//读取课表中的班级字段
             if (className != string.Empty)//判断班级字段不为空
             {
                 // A class name may appear only once in the sheet, because each row holds that
@@ -195,6 +195,11 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
                     }
                     if (count > 0)
                     {
+                        if (className == string.Empty)
+                        {
+                            MessageBox.Show(this, "存在班级为空的课节，请查看课表是否正确！");
+                            return;
+                        }
                         // Entry layout, read by index in the date loop: [0] time slot, [1]
                         // section, [2] class, [3] course, [4] teacher or empty, [5] classroom or
                         // empty.
@@ -240,9 +245,9 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
                 if (model.c_name.Length >= 2)
                 {
                     // The class year is taken from the first two characters of the name, e.g.
-                    // "21计算机1班" gives 2021; if they are not digits TryParse leaves year as 0.
+                    // "21计算机1班" gives 2021; if they are not digits the current year stays.
                     string n25175_Class_Model_Year = string.Format("20{0}", model.c_name.Substring(0, 2));
-                    int.TryParse(n25175_Class_Model_Year, out year);
+                    if (!int.TryParse(n25175_Class_Model_Year, out year)) year = time.Year;
                 }
                 model.c_year = year;
                 model.c_cdate = now;
@@ -471,10 +476,11 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
         for (int i = (rowIndex + 1); i <= sheet.LastRowNum; i++)
         {
             HSSFRow row = (HSSFRow)sheet.GetRow(i);
+            if (row == null) continue;//空行
             DataRow dataRow = tb.NewRow();
 
-            // Missing cells are left as DBNull; the caller treats DBNull as "no lesson" but casts
-            // column 0 to string, so an empty class cell must still exist in the sheet.
+            // Missing cells are left as DBNull; the caller treats DBNull as "no lesson" and reads
+            // a missing class cell as an empty class name.
             for (int j = row.FirstCellNum; j < cellCount; j++)
             {
                 if (row.GetCell(j) != null)

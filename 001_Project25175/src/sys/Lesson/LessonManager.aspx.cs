@@ -69,8 +69,7 @@ public partial class sys_Lesson_LessonManager : System.Web.UI.Page
                     int endDayOfWeek = (int)start.DayOfWeek;
                     endDayOfWeek = endDayOfWeek == 0 ? 7 : endDayOfWeek;
                     int adddays = 7 - endDayOfWeek;
-                    if (adddays != 0)
-                        end = start.AddDays(adddays);
+                    end = start.AddDays(adddays);
                 }
                 else if (end.Subtract(start).Days > 7)
                     end = start.AddDays(6);
