@@ -72,6 +72,23 @@ namespace Project25175.Tests
             Assert.Equal("{\"state\":1,\"data\":\"已成功删除该项！\"}", web.Get(list + "?did=" + first).Body);
             Assert.Equal("{\"state\":1,\"data\":\"共删除1项！\"}", web.Get(list + "?dlist=" + second + "," + first).Body);
             Assert.Contains("共0条", web.Get(list + "?name=" + tag).Body);
+            Assert.Contains("信息已不存在！", web.Get(edit).Body);
+        }
+
+        [Fact]
+        public void CensorEditKeepsTheCreationDateAndClassYearMustBeANumber()
+        {
+            TestData data = new TestData().Basics();
+            Web web = new Web();
+            web.LoginAdmin(data);
+            PS_BLL.N25175_Censor_BLL censors = new PS_BLL.N25175_Censor_BLL();
+            DateTime created = censors.GetModel(data.Censor).cr_cdate;
+            string edit = "/sys/Setting/Censor/Censor_Edit.aspx?id=" + data.Censor;
+            Assert.Contains("window.parent.reload();", web.PostBack(web.Get(edit), "btnSubmit", Web.Fields("txtcr_note", "改")).Body);
+            Assert.Equal(created, censors.GetModel(data.Censor).cr_cdate);
+
+            foreach (string page in new[] { "Class_Add.aspx", "Class_Edit.aspx?id=" + data.Class })
+                Assert.Contains("年级只能填写数字！", web.PostBack(web.Get("/sys/Setting/Class/" + page), "btnSubmit", Web.Fields("txtClassName", data.Name("班"), "txt_year", "")).Body);
         }
 
         [Fact]

@@ -100,7 +100,6 @@ public partial class sys_Setting_Censor_Censor_Edit : System.Web.UI.Page
         string cr_pass = PageValidate.InputText(txtcr_pass.Text, 255);//密码
         string cr_note = PageValidate.InputText(txtcr_note.Text, 255);        
         bool cr_cancel = chkcr_cancel.Checked;
-        DateTime cr_cdate = DateTime.Now;
         DateTime cr_udate = DateTime.Now;
         //创建Model
         N25175_Censor_Model atmodel = new N25175_Censor_Model();
@@ -114,7 +113,6 @@ public partial class sys_Setting_Censor_Censor_Edit : System.Web.UI.Page
         if (!string.IsNullOrEmpty(cr_pass)) atmodel.cr_pass = N25175_Censor_BLL.EncryptPass(cr_pass);        
         atmodel.cr_note = cr_note;        
         atmodel.cr_cancel = cr_cancel;
-        atmodel.cr_cdate = cr_cdate;
         atmodel.cr_udate = cr_udate;
         //调用更新方法
         if (atbll.Update(atmodel) == false)

@@ -38,8 +38,12 @@ public partial class sys_Setting_Class_Class_Add : System.Web.UI.Page
             MessageBox.Show(this.Page, "班级名称最多只能填写50个字符！当前" + txtClassName.Text.Length + "字符");
             return 3;
         }
-        // A blank or non-numeric year throws here; the page does not catch it.
-        int c_year = Convert.ToInt32(txt_year.Text.Trim());
+        int c_year;
+        if (!int.TryParse(txt_year.Text.Trim(), out c_year))
+        {
+            MessageBox.Show(this.Page, "年级只能填写数字！");
+            return 3;
+        }
         string c_name = PageValidate.InputText(txtClassName.Text, 50);
         DateTime c_cdate = DateTime.Now;
         DateTime c_udate = DateTime.Now;

@@ -15,6 +15,10 @@ public partial class sys_Setting_Class_Class_Edit : System.Web.UI.Page
             {
                 PS_BLL.N25175_Class_BLL bll = new PS_BLL.N25175_Class_BLL();
                 PS_Model.N25175_Class_Model model = bll.GetModel(new Guid(Request["id"]));
+                if (model == null)
+                {
+                    Response.Write("信息已不存在！"); Response.End();
+                }
                 txt_year.Text = model.c_year.ToString();
                 txtClassName.Text = model.c_name;
                 // The key is kept in ViewState so the postback updates the same record without
@@ -50,8 +54,12 @@ public partial class sys_Setting_Class_Class_Edit : System.Web.UI.Page
             MessageBox.Show(this.Page, "班级名称最多只能填写50个字符！当前" + txtClassName.Text.Length + "字符");
             return 3;
         }
-        // A blank or non-numeric year throws here and is not caught.
-        int c_year = Convert.ToInt32(txt_year.Text.Trim());
+        int c_year;
+        if (!int.TryParse(txt_year.Text.Trim(), out c_year))
+        {
+            MessageBox.Show(this.Page, "年级只能填写数字！");
+            return 3;
+        }
         string c_name = PageValidate.InputText(txtClassName.Text, 50);
         DateTime c_udate = DateTime.Now;
         PS_Model.N25175_Class_Model ef = new PS_Model.N25175_Class_Model();

@@ -14,6 +14,10 @@ public partial class sys_Setting_Course_Course_Edit : System.Web.UI.Page
             {
                 PS_BLL.N25175_Course_BLL bll = new PS_BLL.N25175_Course_BLL();
                 PS_Model.N25175_Course_Model model = bll.GetModel(new Guid(Request["id"]));
+                if (model == null)
+                {
+                    Response.Write("信息已不存在！"); Response.End();
+                }
                 txtce_name.Text = model.ce_name;
                 // The key is kept in ViewState so the postback updates the loaded record.
                 this.ViewState["key"] = model.ce_id.ToString();

@@ -21,9 +21,12 @@ public partial class sys_Setting_Teacher_Teacher_Edit : System.Web.UI.Page
             {
                 N25175_Teacher_BLL teacher = new N25175_Teacher_BLL();
 
-                // A malformed id throws in the Guid constructor, and a missing record leaves
-                // tmodel null, which fails on the next line.
+                // A malformed id throws in the Guid constructor.
                 N25175_Teacher_Model tmodel = teacher.GetModel(new Guid(Request["id"]));
+                if (tmodel == null)
+                {
+                    Response.Write("信息已不存在！"); Response.End();
+                }
 
                 // The id is kept in ViewState so the postback save updates the same teacher.
                 ViewState["key"] = tmodel.t_id;
