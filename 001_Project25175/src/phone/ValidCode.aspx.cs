@@ -65,15 +65,17 @@ public partial class phone_ValidCode : System.Web.UI.Page, IRequiresSessionState
             int Ypos2 = Random.Next(50);
 
             Color Clolr = Colors[Random.Next(Colors.Length)];
-            g.DrawLine(new Pen(Clolr), Xpos1, Ypos1, Xpos2, Ypos2);
+            using (Pen P = new Pen(Clolr))
+                g.DrawLine(P, Xpos1, Ypos1, Xpos2, Ypos2);
         }   
         //将验证码字符写入图片    
         for (int i = 0; i < sessionValidCode.Length; i++)    //验证码位数
         {
             string familyName = Fonts[Random.Next(Fonts.Length)];   //字体
-            Font Font = new Font(familyName, 26);                   //大小
             Color Clolr = Colors[Random.Next(Colors.Length)];
-            g.DrawString(sessionValidCode[i].ToString(), Font, new SolidBrush(Clolr), (float)i * 40 + 8, (float)3);      //间隔，高度
+            using (Font Font = new Font(familyName, 26))                   //大小
+            using (SolidBrush Brush = new SolidBrush(Clolr))
+                g.DrawString(sessionValidCode[i].ToString(), Font, Brush, (float)i * 40 + 8, (float)3);      //间隔，高度
         }
         //画图片的前景噪音点
         for (int i = 0; i < 100; i++)

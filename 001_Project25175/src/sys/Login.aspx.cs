@@ -48,6 +48,7 @@ public partial class sys_Login : System.Web.UI.Page
             StaticOper.MessagePop(this, " 验证码输入失败 ！");
             return;
         } 
+        Session.Remove("CheckCode");//验证码只用一次
 
         //原有登录处理
         string user = this.txtUser.Text;

@@ -64,16 +64,17 @@ public partial class sys_ValidCode : System.Web.UI.Page
             int x2 = Rand.Next(int_ImgWidth);
             int y2 = Rand.Next(int_ImgHeight);
             Color crl = C[Rand.Next(C.Length)];
-            Pen P = new Pen(crl);
-            g.DrawLine(P, x1, y1, x2, y2);
+            using (Pen P = new Pen(crl))
+                g.DrawLine(P, x1, y1, x2, y2);
         }
 
         for (int i = 0; i < strNum.Length; i++)
         {
             string f = FontName[Rand.Next(FontName.Length)];    //字体
-            System.Drawing.Font F = new System.Drawing.Font(f, 26f);
             Color mainColor = C[Rand.Next(C.Length)];
-            g.DrawString(strNum[i].ToString(), F, new SolidBrush(mainColor), i * 40 + 8, 3);
+            using (System.Drawing.Font F = new System.Drawing.Font(f, 26f))
+            using (SolidBrush B = new SolidBrush(mainColor))
+                g.DrawString(strNum[i].ToString(), F, B, i * 40 + 8, 3);
         }
 
         // 图片上随机产生100个噪点，给用户设置难度，最容易解决的方法就是ocr识别，然后加上噪点去识别
