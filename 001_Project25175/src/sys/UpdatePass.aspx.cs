@@ -42,11 +42,11 @@ public partial class sys_UpdatePass : System.Web.UI.Page
             return 3;
         }
 
-        N25175_SystemAdmin_BLL BLL_SystemAdmin = new N25175_SystemAdmin_BLL();        
+        N25175_SystemAdmin_BLL bll = new N25175_SystemAdmin_BLL();        
 
         string sa_user = this.txtsa_user.Text.Trim();
         string sa_pass = this.txtsa_pass.Text.Trim();
-        N25175_SystemAdmin_Model model = BLL_SystemAdmin.LoginModel(sa_user, N25175_SystemAdmin_BLL.EncryptPass(sa_pass));
+        N25175_SystemAdmin_Model model = bll.LoginModel(sa_user, N25175_SystemAdmin_BLL.EncryptPass(sa_pass));
         if (model == null)
         {
             MessageBox.Show(Page,"原用户名或密码不正确，请重新填写！");
@@ -71,7 +71,7 @@ public partial class sys_UpdatePass : System.Web.UI.Page
         m2.sa_user = NewUser;
         m2.sa_pass = N25175_SystemAdmin_BLL.EncryptPass(NewPass);
         m2.sa_udate = sa_udate;        
-        if (!BLL_SystemAdmin.Update(m2)) return 2;        
+        if (!bll.Update(m2)) return 2;        
         return 1;
     }
 }

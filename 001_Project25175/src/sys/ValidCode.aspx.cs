@@ -39,7 +39,7 @@ public partial class sys_ValidCode : System.Web.UI.Page
 			'G', 'H' ,'I','J','K','L','M','N','O','P' ,'Q','R','S','T','U','V','W','X','Y','Z'};
         Random Rand = new Random();
 
-        // 图片的底色、宽度和高度
+        // 图片的宽度和高度
         int int_ImgHeight = 50, int_ImgWidth = 200;
 
         // 分别产生4个随机的字符

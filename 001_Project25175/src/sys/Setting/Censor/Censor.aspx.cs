@@ -145,10 +145,10 @@ public partial class sys_Setting_Censor_Censor : System.Web.UI.Page
             where.Add("cr_id", new Guid(Request["cr_id"].ToString().Trim()), OperType.Like);
         if (NotEmptyAndNull(Request["cr_index"]))
         {
-            int o = -1;
+            int index;
             // The value goes into the filter only when it parses as an integer.
-            if (int.TryParse(Request["cr_index"].ToString().Trim(), out o))
-                where.Add("cr_index", Convert.ToInt32(Request["cr_index"].ToString().Trim()), OperType.Like);
+            if (int.TryParse(Request["cr_index"].ToString().Trim(), out index))
+                where.Add("cr_index", index, OperType.Like);
         }
         if (NotEmptyAndNull(Request["name"]))
             where.Add("cr_name", Request["name"].ToString(), OperType.Like);

@@ -76,23 +76,23 @@ public partial class sys_Setting_Censor_Censor_Add : System.Web.UI.Page
         DateTime cr_udate = DateTime.Now;
 
         //创建Model
-        N25175_Censor_Model atmodel = new N25175_Censor_Model();
-        N25175_Censor_BLL atbll = new N25175_Censor_BLL();
+        N25175_Censor_Model model = new N25175_Censor_Model();
+        N25175_Censor_BLL bll = new N25175_Censor_BLL();
         // A new Guid is made here so the record key never depends on user input.
-        atmodel.cr_id = Guid.NewGuid();
+        model.cr_id = Guid.NewGuid();
 
-        atmodel.cr_udate = cr_udate;
-        atmodel.cr_name = cr_name;
-        atmodel.cr_phone = cr_phone;
-        atmodel.cr_user = cr_user;
+        model.cr_udate = cr_udate;
+        model.cr_name = cr_name;
+        model.cr_phone = cr_phone;
+        model.cr_user = cr_user;
         // The password is always encrypted, even when the box is empty.
-        atmodel.cr_pass = N25175_Censor_BLL.EncryptPass(cr_pass);
-        atmodel.cr_note = cr_note;
-        atmodel.cr_cancel = cr_cancel;
-        atmodel.cr_cdate = cr_cdate;
+        model.cr_pass = N25175_Censor_BLL.EncryptPass(cr_pass);
+        model.cr_note = cr_note;
+        model.cr_cancel = cr_cancel;
+        model.cr_cdate = cr_cdate;
 
         //调用创建方法
-        if (atbll.Add(atmodel) == false)
+        if (bll.Add(model) == false)
             return 2;
         return 1;
     }

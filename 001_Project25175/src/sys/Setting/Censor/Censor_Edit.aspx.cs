@@ -102,20 +102,20 @@ public partial class sys_Setting_Censor_Censor_Edit : System.Web.UI.Page
         bool cr_cancel = chkcr_cancel.Checked;
         DateTime cr_udate = DateTime.Now;
         //创建Model
-        N25175_Censor_Model atmodel = new N25175_Censor_Model();
-        N25175_Censor_BLL atbll = new N25175_Censor_BLL();
-        atmodel.cr_id = new Guid(ViewState["key"].ToString());
-        atmodel.cr_name = cr_name;
-        atmodel.cr_phone = cr_phone;
-        atmodel.cr_user = cr_user;
+        N25175_Censor_Model model = new N25175_Censor_Model();
+        N25175_Censor_BLL bll = new N25175_Censor_BLL();
+        model.cr_id = new Guid(ViewState["key"].ToString());
+        model.cr_name = cr_name;
+        model.cr_phone = cr_phone;
+        model.cr_user = cr_user;
         // An empty password box leaves cr_pass unset on the model, so editing other fields does
         // not overwrite the stored password.
-        if (!string.IsNullOrEmpty(cr_pass)) atmodel.cr_pass = N25175_Censor_BLL.EncryptPass(cr_pass);        
-        atmodel.cr_note = cr_note;        
-        atmodel.cr_cancel = cr_cancel;
-        atmodel.cr_udate = cr_udate;
+        if (!string.IsNullOrEmpty(cr_pass)) model.cr_pass = N25175_Censor_BLL.EncryptPass(cr_pass);        
+        model.cr_note = cr_note;        
+        model.cr_cancel = cr_cancel;
+        model.cr_udate = cr_udate;
         //调用更新方法
-        if (atbll.Update(atmodel) == false)
+        if (bll.Update(model) == false)
             return 2;
         return 1;
     }

@@ -44,7 +44,7 @@ public partial class sys_Setting_Class_Class : System.Web.UI.Page
         PS_BLL.N25175_Class_BLL bll = new PS_BLL.N25175_Class_BLL();
         JsonObject json = new JsonObject();
         // A malformed did makes the Guid constructor throw, and that lands in the same catch as a
-        // failed delete, so the caller sees the related-data message in both cases.
+        // database error, so the caller sees the related-data message in both cases.
         try
         {
             if (bll.Delete(new Guid(did)))
@@ -106,7 +106,7 @@ public partial class sys_Setting_Class_Class : System.Web.UI.Page
         SqlColumn column = BuilderColumn();
         SqlFrom from = BuilderFrom();
         //条件
-        SqlWhere parameter = BuilderWhere();
+        SqlWhere where = BuilderWhere();
         //排序
         SqlOrder order = BuilderOrder();
         //总数
@@ -118,7 +118,7 @@ public partial class sys_Setting_Class_Class : System.Web.UI.Page
 
         // totalCount is filled by the BLL and drives the pager, so it must be read after this
         // call.
-        DataTable dt = bll.Pageing(column.ToColumn(), from.ToFrom(), parameter.ToWhere(), order.ToOrder(),parameter.ToParameter(), startIndex, endIndex, ref totalCount);
+        DataTable dt = bll.Pageing(column.ToColumn(), from.ToFrom(), where.ToWhere(), order.ToOrder(),where.ToParameter(), startIndex, endIndex, ref totalCount);
         rptData.DataSource = dt;
         rptData.DataBind();
         StaticOper.markPageNav(Page, litPage, totalCount, pageIndex, pageSize, 4, 5);
@@ -155,19 +155,19 @@ public partial class sys_Setting_Class_Class : System.Web.UI.Page
     /// <returns></returns>
     private SqlWhere BuilderWhere()
     {
-        SqlWhere obj = new SqlWhere();
+        SqlWhere where = new SqlWhere();
         if (NotEmptyAndNull(Request["name"]))
-            obj.Add("c_name", Request["name"].ToString(), OperType.Like);
+            where.Add("c_name", Request["name"].ToString(), OperType.Like);
         // The year filter is added only when it parses as an integer; other text is ignored rather
         // than rejected.
         if (NotEmptyAndNull(Request["year"]))
         {
-            int parse = 0;
-            if (int.TryParse(Request["year"], out parse))
-                obj.Add("c_year", parse, OperType.Like);
+            int year = 0;
+            if (int.TryParse(Request["year"], out year))
+                where.Add("c_year", year, OperType.Like);
         }
 
-        return obj;
+        return where;
     }
 
     /// <summary>

@@ -48,17 +48,17 @@ public partial class sys_Setting_Class_Class_Add : System.Web.UI.Page
         DateTime c_cdate = DateTime.Now;
         DateTime c_udate = DateTime.Now;
 
-        PS_Model.N25175_Class_Model ef = new PS_Model.N25175_Class_Model();
+        PS_Model.N25175_Class_Model model = new PS_Model.N25175_Class_Model();
         PS_BLL.N25175_Class_BLL bll = new PS_BLL.N25175_Class_BLL();
 
-        // A new Guid is made here, and both dates share the same timestamp on insert.
-        ef.c_id = Guid.NewGuid();
-        ef.c_year = c_year;
-        ef.c_name = c_name;
-        ef.c_cdate = c_cdate;
-        ef.c_udate = c_udate;
+        // A new Guid is made here, and both dates are the time of the insert.
+        model.c_id = Guid.NewGuid();
+        model.c_year = c_year;
+        model.c_name = c_name;
+        model.c_cdate = c_cdate;
+        model.c_udate = c_udate;
 
-        if (!bll.Add(ef))
+        if (!bll.Add(model))
             return 2;//保存失败
         else
             return 1;

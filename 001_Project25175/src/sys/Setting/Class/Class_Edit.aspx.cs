@@ -62,18 +62,18 @@ public partial class sys_Setting_Class_Class_Edit : System.Web.UI.Page
         }
         string c_name = PageValidate.InputText(txtClassName.Text, 50);
         DateTime c_udate = DateTime.Now;
-        PS_Model.N25175_Class_Model ef = new PS_Model.N25175_Class_Model();
+        PS_Model.N25175_Class_Model model = new PS_Model.N25175_Class_Model();
         PS_BLL.N25175_Class_BLL bll = new PS_BLL.N25175_Class_BLL();
 
         // This relies on the first GET having set ViewState key; a postback without it throws.
-        ef.c_id = new Guid(this.ViewState["key"].ToString());
-        ef.c_year = c_year;
-        ef.c_name = c_name;
+        model.c_id = new Guid(this.ViewState["key"].ToString());
+        model.c_year = c_year;
+        model.c_name = c_name;
         // Only c_udate is set, so c_cdate keeps its stored value provided the BLL update leaves
         // unset fields alone.
-        ef.c_udate = c_udate;
+        model.c_udate = c_udate;
         
-        if (!bll.Update(ef))
+        if (!bll.Update(model))
             return 2;//保存失败
         else
             return 1;

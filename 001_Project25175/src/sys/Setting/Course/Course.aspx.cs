@@ -43,7 +43,7 @@ public partial class sys_Setting_Course_Course : System.Web.UI.Page
         PS_BLL.N25175_Course_BLL bll = new PS_BLL.N25175_Course_BLL();
         JsonObject json = new JsonObject();
         // A malformed did throws in the Guid constructor and gets the same related-data message as
-        // a failed delete.
+        // a database error.
         try
         {
             if (bll.Delete(new Guid(did)))
@@ -104,7 +104,7 @@ public partial class sys_Setting_Course_Course : System.Web.UI.Page
         SqlColumn column = BuilderColumn();
         SqlFrom from = BuilderFrom();
         //条件
-        SqlWhere parameter = BuilderWhere();
+        SqlWhere where = BuilderWhere();
         //排序
         SqlOrder order = BuilderOrder();
         //总数
@@ -115,7 +115,7 @@ public partial class sys_Setting_Course_Course : System.Web.UI.Page
         int endIndex = (startIndex == 1) ? pageSize : (startIndex + pageSize - 1);
 
         // totalCount is filled by this call and feeds the pager.
-        DataTable dt = bll.Pageing(column.ToColumn(), from.ToFrom(), parameter.ToWhere(), order.ToOrder(),parameter.ToParameter(), startIndex, endIndex, ref totalCount);
+        DataTable dt = bll.Pageing(column.ToColumn(), from.ToFrom(), where.ToWhere(), order.ToOrder(),where.ToParameter(), startIndex, endIndex, ref totalCount);
         rptData.DataSource = dt;
         rptData.DataBind();
         StaticOper.markPageNav(Page, litPage, totalCount, pageIndex, pageSize, 4, 5);
@@ -151,11 +151,11 @@ public partial class sys_Setting_Course_Course : System.Web.UI.Page
     /// <returns></returns>
     private SqlWhere BuilderWhere()
     {
-        SqlWhere obj = new SqlWhere();
+        SqlWhere where = new SqlWhere();
         if (NotEmptyAndNull(Request["name"]))
-            obj.Add("ce_name", Request["name"].ToString(), OperType.Like);
+            where.Add("ce_name", Request["name"].ToString(), OperType.Like);
 
-        return obj;
+        return where;
     }
 
     /// <summary>

@@ -42,16 +42,16 @@ public partial class sys_Setting_Course_Course_Add : System.Web.UI.Page
         DateTime ce_cdate = DateTime.Now;
         DateTime ce_udate = DateTime.Now;
 
-        PS_Model.N25175_Course_Model ef = new PS_Model.N25175_Course_Model();
+        PS_Model.N25175_Course_Model model = new PS_Model.N25175_Course_Model();
         PS_BLL.N25175_Course_BLL bll = new PS_BLL.N25175_Course_BLL();
 
         // A fresh Guid is the key, and both dates are set to the time of insert.
-        ef.ce_id = Guid.NewGuid();
-        ef.ce_name = ce_name;
-        ef.ce_cdate = ce_cdate;
-        ef.ce_udate = ce_udate;
+        model.ce_id = Guid.NewGuid();
+        model.ce_name = ce_name;
+        model.ce_cdate = ce_cdate;
+        model.ce_udate = ce_udate;
 
-        if (!bll.Add(ef))
+        if (!bll.Add(model))
             return 2;//保存失败
         else
             return 1;

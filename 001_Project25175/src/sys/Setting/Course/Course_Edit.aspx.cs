@@ -54,16 +54,16 @@ public partial class sys_Setting_Course_Course_Edit : System.Web.UI.Page
         }
         string ce_name = PageValidate.InputText(txtce_name.Text, 50);
         DateTime ce_udate = DateTime.Now;
-        PS_Model.N25175_Course_Model ef = new PS_Model.N25175_Course_Model();
+        PS_Model.N25175_Course_Model model = new PS_Model.N25175_Course_Model();
         PS_BLL.N25175_Course_BLL bll = new PS_BLL.N25175_Course_BLL();
 
         // This needs ViewState key from the first GET, or it throws.
-        ef.ce_id = new Guid(this.ViewState["key"].ToString());
-        ef.ce_name = ce_name;
+        model.ce_id = new Guid(this.ViewState["key"].ToString());
+        model.ce_name = ce_name;
         // ce_cdate is left unset so the creation date is not overwritten by this edit.
-        ef.ce_udate = ce_udate;
+        model.ce_udate = ce_udate;
 
-        if (!bll.Update(ef))
+        if (!bll.Update(model))
             return 2;//保存失败
         else
             return 1;

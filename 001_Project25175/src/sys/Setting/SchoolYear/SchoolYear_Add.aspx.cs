@@ -61,15 +61,15 @@ public partial class sys_Setting_SchoolYear_SchoolYear_Add : System.Web.UI.Page
         }
         string name = PageValidate.InputText(this.txty_name.Text, 50);
         #endregion
-        DateTime now = DateTime.Now;//当前系统时间
+        DateTime y_cdate = DateTime.Now;//当前系统时间
         // Two separate reads of the clock, so y_cdate and y_udate can differ by a few ticks.
-        DateTime now1 = DateTime.Now;//当前系统时间
+        DateTime y_udate = DateTime.Now;//当前系统时间
         N25175_SchoolYear_Model model = new N25175_SchoolYear_Model();
         N25175_SchoolYear_BLL bll = new N25175_SchoolYear_BLL();
         model.y_id = Guid.NewGuid();
         model.y_name = name;
-        model.y_cdate = now;
-        model.y_udate = now1;
+        model.y_cdate = y_cdate;
+        model.y_udate = y_udate;
         if(!bll.Add(model))
         {
             return 2;

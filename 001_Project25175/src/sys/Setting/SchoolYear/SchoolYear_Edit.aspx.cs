@@ -87,14 +87,14 @@ public partial class sys_Setting_SchoolYear_SchoolYear_Edit : System.Web.UI.Page
         }
         string name = PageValidate.InputText(this.txty_name.Text, 50);
         #endregion
-        DateTime now = DateTime.Now;
+        DateTime y_udate = DateTime.Now;
         N25175_SchoolYear_Model model = new N25175_SchoolYear_Model();
         N25175_SchoolYear_BLL bll = new N25175_SchoolYear_BLL();
         // Only the name and update time are set; the created date is not part of this model
         // instance.
         model.y_id = new Guid(this.ViewState["key"].ToString());
         model.y_name = name;
-        model.y_udate = now;
+        model.y_udate = y_udate;
         if(!bll.Update(model))
         {
             return 2;

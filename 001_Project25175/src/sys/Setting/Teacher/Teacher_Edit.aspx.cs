@@ -19,10 +19,10 @@ public partial class sys_Setting_Teacher_Teacher_Edit : System.Web.UI.Page
         {
             if (!string.IsNullOrEmpty(Request["id"]))
             {
-                N25175_Teacher_BLL teacher = new N25175_Teacher_BLL();
+                N25175_Teacher_BLL bll = new N25175_Teacher_BLL();
 
                 // A malformed id throws in the Guid constructor.
-                N25175_Teacher_Model tmodel = teacher.GetModel(new Guid(Request["id"]));
+                N25175_Teacher_Model tmodel = bll.GetModel(new Guid(Request["id"]));
                 if (tmodel == null)
                 {
                     Response.Write("信息已不存在！"); Response.End();

@@ -78,9 +78,9 @@ public partial class sys_Setting_Term_Term : System.Web.UI.Page
     {
         N25175_Term_BLL bll = new N25175_Term_BLL();
         JsonObject jsonObject = new JsonObject();
-        int num = bll.Delete(list);
+        int count = bll.Delete(list);
         jsonObject.Accumulate("state", 1);
-        jsonObject.Accumulate("data", string.Format("共删除{0}项！", num));
+        jsonObject.Accumulate("data", string.Format("共删除{0}项！", count));
         Response.Write(jsonObject);
         Response.End();
     }

@@ -51,8 +51,8 @@ public partial class sys_Setting_Term_Term_Add : System.Web.UI.Page
         }
         Guid year = new Guid(this.ddlSchoolYear.Text);
         string term = PageValidate.InputText(this.txtTerm.Text, 50);
-        DateTime ts3 = DateTime.Now;
-        DateTime ts4 = DateTime.Now;
+        DateTime tr_cdate = DateTime.Now;
+        DateTime tr_udate = DateTime.Now;
 
 
         N25175_Term_Model model = new N25175_Term_Model();
@@ -60,8 +60,8 @@ public partial class sys_Setting_Term_Term_Add : System.Web.UI.Page
         model.tr_id = Guid.NewGuid();
         model.tr_year = year;
         model.tr_name = term;
-        model.tr_cdate = ts3;
-        model.tr_udate = ts4;
+        model.tr_cdate = tr_cdate;
+        model.tr_udate = tr_udate;
         if (!bll.Add(model))
         {
             return 2;

@@ -88,17 +88,17 @@ public partial class sys_Setting_Term_Term_Edit : System.Web.UI.Page
             MessageBox.Show(this.Page, "学期最多只能填写50个字符！当前" + this.txtTerm.Text.Length + "字符");
             return 3;
         }
-        // Throws if no school year is selected and the value is not a Guid.
+        // Throws when the empty "--请选择--" item is selected, as its value is not a Guid.
         Guid year=new Guid(this.ddlSchoolYear.Text);
         string term = PageValidate.InputText(this.txtTerm.Text, 50);
-        DateTime ts3 = DateTime.Now;
+        DateTime tr_udate = DateTime.Now;
 
         N25175_Term_Model model = new N25175_Term_Model();
         N25175_Term_BLL bll = new N25175_Term_BLL();
         model.tr_id = new Guid(ViewState["key"].ToString());
         model.tr_year = year;
         model.tr_name = term;
-        model.tr_udate =ts3;
+        model.tr_udate =tr_udate;
         if (!bll.Update(model))
         {
             return 2;
