@@ -16,7 +16,7 @@ public partial class _Default : System.Web.UI.Page, IRequiresSessionState
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
     protected void Page_Load(object sender, EventArgs e)
     {

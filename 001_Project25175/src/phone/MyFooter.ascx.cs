@@ -17,6 +17,6 @@ public partial class phone_MyFooter : System.Web.UI.UserControl
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
 }

@@ -13,7 +13,7 @@ public partial class phone_MyHeader : System.Web.UI.UserControl
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
     protected void Page_Load(object sender, EventArgs e)
     {

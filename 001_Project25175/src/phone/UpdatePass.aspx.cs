@@ -27,7 +27,7 @@ public partial class phone_UpdatePass : System.Web.UI.Page, IRequiresSessionStat
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -17,7 +17,7 @@ public partial class phone_UpdatePassComplete : System.Web.UI.Page, IRequiresSes
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
     protected void Page_Load(object sender, EventArgs e)
     {

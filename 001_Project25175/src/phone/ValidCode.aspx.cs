@@ -20,7 +20,7 @@ public partial class phone_ValidCode : System.Web.UI.Page, IRequiresSessionState
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
     protected void Page_Load(object sender, EventArgs e)
     {

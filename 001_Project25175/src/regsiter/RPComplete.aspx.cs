@@ -20,6 +20,6 @@ public partial class regsiter_RPComplete : System.Web.UI.Page, IRequiresSessionS
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
 }

@@ -129,6 +129,6 @@ public partial class regsiter_RPReply : System.Web.UI.Page, IRequiresSessionStat
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
 }

@@ -36,6 +36,6 @@ public partial class RetrievePass_RPUser : System.Web.UI.Page, IRequiresSessionS
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
 }

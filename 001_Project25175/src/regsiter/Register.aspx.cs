@@ -44,7 +44,7 @@ namespace Project25175
         }
         protected HttpApplication ApplicationInstance
         {
-            get { return (HttpApplication)Context.ApplicationInstance; }
+            get { return Context.ApplicationInstance; }
         }
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -16,7 +16,7 @@ public partial class regsiter_RegisterComplete : System.Web.UI.Page, IRequiresSe
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -100,6 +100,6 @@ public partial class regsiter_RetrievePass : System.Web.UI.Page, IRequiresSessio
     }
     protected HttpApplication ApplicationInstance
     {
-        get { return (HttpApplication)Context.ApplicationInstance; }
+        get { return Context.ApplicationInstance; }
     }
 }
