@@ -49,8 +49,8 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
         if (!IsPostBack)
         {
             //实例化学期读取对象
-            N25175_Term_BLL term = new N25175_Term_BLL();
-            DataTable dt = term.GetOption();//读取学期选择项
+            N25175_Term_BLL termBll = new N25175_Term_BLL();
+            DataTable dt = termBll.GetOption();//读取学期选择项
             StaticOper.FillDwList(dt, ddlTerm, true);//绑定到学期DDL
         }
     }
@@ -92,7 +92,7 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
             return;
         }
         //从EXCEL中读取课表数据
-        DataTable originalityData = RenderDataTableFromExcel(txtFile.PostedFile.InputStream);
+        DataTable sheetData = RenderDataTableFromExcel(txtFile.PostedFile.InputStream);
 
         List<string> classList = new List<string>();
         List<string> teacherList = new List<string>();
@@ -103,9 +103,9 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
         for (int i = 0; i < 7; i++)
             weeklyLessonList.Add(i, new List<string[]>());
 
-        for (int i = 0; i < originalityData.Rows.Count; i++)
+        for (int i = 0; i < sheetData.Rows.Count; i++)
         {
-            DataRow dr = originalityData.Rows[i];//获取行数据
+            DataRow dr = sheetData.Rows[i];//获取行数据
             #region 读取班级信息
             // A blank or missing class cell leaves className empty; lessons in such a row stop
             // the import below before anything is written.
@@ -123,14 +123,14 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
             }
             #endregion
             #region 循环读取课程段
-            int colCount = originalityData.Columns.Count;
+            int colCount = sheetData.Columns.Count;
             for (int j = 1; j < colCount; j++)
             {
-                DataColumn colum = originalityData.Columns[j];
+                DataColumn column = sheetData.Columns[j];
                 // Column names are built by RenderDataTableFromExcel as
                 // "weekday_timeSlot_section", e.g. "一_上午_1", so colHeaders[1] and colHeaders[2]
                 // always exist for those columns.
-                string[] colHeaders = colum.ColumnName.Split('_');
+                string[] colHeaders = column.ColumnName.Split('_');
                 List<string[]> lessonList = null;
                 switch (colHeaders[0])
                 {
@@ -174,24 +174,24 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
                     {
                         // Full-width and half-width spaces are both removed, so "张 三" and "张三"
                         // become the same teacher name.
-                        string value2 = lesson[k].Replace('　', ' ').Replace(" ", string.Empty);
+                        string line = lesson[k].Replace('　', ' ').Replace(" ", string.Empty);
                         // Only the course (line 0) and teacher (line 1) are normalised to
                         // half-width and collected for matching; the classroom text is kept as
                         // typed.
                         switch (k)
                         {
                             case 0:
-                                value2 = ToDBC(value2);
-                                if (!courseList.Contains(value2)) courseList.Add(value2);
+                                line = ToDBC(line);
+                                if (!courseList.Contains(line)) courseList.Add(line);
                                 break;
                             case 1:
-                                value2 = ToDBC(value2);
-                                if (!teacherList.Contains(value2)) teacherList.Add(value2);
+                                line = ToDBC(line);
+                                if (!teacherList.Contains(line)) teacherList.Add(line);
                                 break;
                             default:
                                 break;
                         }
-                        lesson[k] = value2;
+                        lesson[k] = line;
                     }
                     if (count > 0)
                     {
@@ -246,8 +246,8 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
                 {
                     // The class year is taken from the first two characters of the name, e.g.
                     // "21计算机1班" gives 2021; if they are not digits the current year stays.
-                    string n25175_Class_Model_Year = string.Format("20{0}", model.c_name.Substring(0, 2));
-                    if (!int.TryParse(n25175_Class_Model_Year, out year)) year = time.Year;
+                    string yearText = string.Format("20{0}", model.c_name.Substring(0, 2));
+                    if (!int.TryParse(yearText, out year)) year = time.Year;
                 }
                 model.c_year = year;
                 model.c_cdate = now;
@@ -361,7 +361,7 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
                 newRow[4] = lesson[4] == string.Empty ? Convert.DBNull : teacherMapping[lesson[4]];
                 newRow[5] = lesson[0];
                 // The section text from the header row must parse as an integer, or
-                // Convert.ToInt32 throws mid-import before anything is saved.
+                // Convert.ToInt32 throws mid-import before any lesson is saved.
                 newRow[6] = Convert.ToInt32(lesson[1]);
                 newRow[7] = courseMapping[lesson[3]];
                 newRow[8] = lesson[5];
@@ -528,11 +528,11 @@ public partial class sys_Lesson_LessonImport : System.Web.UI.Page
     {
         N25175_Course_BLL bll = new N25175_Course_BLL();
         List<N25175_Course_Model> list = new List<N25175_Course_Model>();
-        foreach (string couresName in courseList)
+        foreach (string courseName in courseList)
         {
             N25175_Course_Model item = new N25175_Course_Model();
             item.ce_id = Guid.NewGuid();
-            item.ce_name = couresName;
+            item.ce_name = courseName;
             item.ce_udate = DateTime.Now;
             item.ce_cdate = DateTime.Now;
             list.Add(item);

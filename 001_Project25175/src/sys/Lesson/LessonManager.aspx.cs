@@ -53,22 +53,22 @@ public partial class sys_Lesson_LessonManager : System.Web.UI.Page
             DateTime end = DateTime.MinValue;
             if (!string.IsNullOrEmpty(Request["start"]) && !string.IsNullOrEmpty(Request["end"]))
             {
-                string dateStar = Request["start"].ToString();
+                string dateStart = Request["start"].ToString();
                 string dateEnd = Request["end"].ToString();
-                DateTime.TryParse(dateStar, out start);
+                DateTime.TryParse(dateStart, out start);
                 DateTime.TryParse(dateEnd, out end);
                 if (start == DateTime.MinValue && end != DateTime.MinValue)
                 {
-                    int startDayOfWeek = (int)end.DayOfWeek;
-                    startDayOfWeek = startDayOfWeek == 0 ? 7 : startDayOfWeek;
-                    int adddays = -(startDayOfWeek - 1);
+                    int dayOfWeek = (int)end.DayOfWeek;
+                    dayOfWeek = dayOfWeek == 0 ? 7 : dayOfWeek;
+                    int adddays = -(dayOfWeek - 1);
                     start = end.AddDays(adddays);
                 }
                 else if (end == DateTime.MinValue && start != DateTime.MinValue)
                 {
-                    int endDayOfWeek = (int)start.DayOfWeek;
-                    endDayOfWeek = endDayOfWeek == 0 ? 7 : endDayOfWeek;
-                    int adddays = 7 - endDayOfWeek;
+                    int dayOfWeek = (int)start.DayOfWeek;
+                    dayOfWeek = dayOfWeek == 0 ? 7 : dayOfWeek;
+                    int adddays = 7 - dayOfWeek;
                     end = start.AddDays(adddays);
                 }
                 else if (end.Subtract(start).Days > 7)
@@ -89,12 +89,12 @@ public partial class sys_Lesson_LessonManager : System.Web.UI.Page
     public void bindLesson(DateTime start, DateTime end)
     {
         N25175_Lesson_BLL bll = new N25175_Lesson_BLL();
-        DataTable dtLessonOption = bll.GetDateLesson(start, end);
+        DataTable dtLesson = bll.GetDateLesson(start, end);
 
          
         StringBuilder sb = new StringBuilder();
 
-        if (dtLessonOption.Rows.Count == 0)
+        if (dtLesson.Rows.Count == 0)
         {
             sb.Append("<div class='alert alert-danger' role='alert'>");
             sb.Append("<span class='glyphicon glyphicon-exclamation-sign' aria-hidden='true'></span>");
@@ -104,29 +104,29 @@ public partial class sys_Lesson_LessonManager : System.Web.UI.Page
             this.litShow.Text = sb.ToString();
             return;
         }
-        DataTable sectionDateTable = dtLessonOption.DefaultView.ToTable(true, "l_sectionDate", "l_timeSlot", "l_section");
-        Dictionary<string, Dictionary<string, List<int>>> hashList = new Dictionary<string, Dictionary<string, List<int>>>();
+        DataTable sectionDateTable = dtLesson.DefaultView.ToTable(true, "l_sectionDate", "l_timeSlot", "l_section");
+        Dictionary<string, Dictionary<string, List<int>>> sectionsByDate = new Dictionary<string, Dictionary<string, List<int>>>();
         foreach (DataRow dr in sectionDateTable.Rows)
         {
             string l_sectionDate = (string)dr["l_sectionDate"];
             string l_timeSlot = (string)dr["l_timeSlot"];
             int l_section = (int)dr["l_section"];
-            Dictionary<string, List<int>> dic2 = null;
-            if (!hashList.Keys.Contains( l_sectionDate))
+            Dictionary<string, List<int>> sectionsBySlot = null;
+            if (!sectionsByDate.Keys.Contains( l_sectionDate))
             {
-                dic2 = new Dictionary<string, List<int>>();
-                hashList.Add(l_sectionDate, dic2);
+                sectionsBySlot = new Dictionary<string, List<int>>();
+                sectionsByDate.Add(l_sectionDate, sectionsBySlot);
             }
             else
-                dic2 = hashList[l_sectionDate];
+                sectionsBySlot = sectionsByDate[l_sectionDate];
             List<int> list = null;
-            if (!dic2.Keys.Contains( l_timeSlot))
+            if (!sectionsBySlot.Keys.Contains( l_timeSlot))
             {
                  list = new List<int>();
-                dic2.Add(l_timeSlot, list);
+                sectionsBySlot.Add(l_timeSlot, list);
             }
             else
-                list = dic2[l_timeSlot];
+                list = sectionsBySlot[l_timeSlot];
             list.Add(l_section);
         }
 
@@ -136,11 +136,11 @@ public partial class sys_Lesson_LessonManager : System.Web.UI.Page
         StringBuilder sbTableHeaderDetailData = new StringBuilder();
         int tdCount = 1;
         //构造星期
-        foreach (KeyValuePair<string, Dictionary<string, List<int>>> kvp in hashList)
+        foreach (KeyValuePair<string, Dictionary<string, List<int>>> kvp in sectionsByDate)
         {
-            Dictionary<string, List<int>> dic = kvp.Value ;
-            int tcd = 0;
-            foreach (KeyValuePair<string, List<int>> kvp2 in dic)
+            Dictionary<string, List<int>> sectionsBySlot = kvp.Value ;
+            int dayTdCount = 0;
+            foreach (KeyValuePair<string, List<int>> kvp2 in sectionsBySlot)
             {
                 List<int> list = kvp2.Value ;
                 foreach (int s in list)
@@ -149,15 +149,15 @@ public partial class sys_Lesson_LessonManager : System.Web.UI.Page
                     sbTableHeaderDetailData.Append(s);
                     sbTableHeaderDetailData.Append("</td>");
                 }
-                tcd += list.Count;
+                dayTdCount += list.Count;
                 sbTableHeaderWeekSectionData.Append(string.Format("<td colspan='{0}'>",list.Count));
                 sbTableHeaderWeekSectionData.Append(kvp2.Key);
                 sbTableHeaderWeekSectionData.Append("</td>");
             }
-            tdCount += tcd;
-            sbTableHeaderWeekData.Append(string.Format("<td colspan='{0}'>", tcd));
-            DateTime dt = Convert.ToDateTime(kvp.Key);
-            string xqName = GetXQName((int)dt.DayOfWeek);
+            tdCount += dayTdCount;
+            sbTableHeaderWeekData.Append(string.Format("<td colspan='{0}'>", dayTdCount));
+            DateTime date = Convert.ToDateTime(kvp.Key);
+            string xqName = GetXQName((int)date.DayOfWeek);
             sbTableHeaderWeekData.Append(kvp.Key);
             sbTableHeaderWeekData.Append('【');
             sbTableHeaderWeekData.Append(xqName);
@@ -192,7 +192,7 @@ public partial class sys_Lesson_LessonManager : System.Web.UI.Page
         sb.Append("</thead>");
         sb.Append("<tbody id='lesson'>");
 
-        DataTable classTable = dtLessonOption.DefaultView.ToTable(true, "c_index", "c_year", "l_class", "c_name");
+        DataTable classTable = dtLesson.DefaultView.ToTable(true, "c_index", "c_year", "l_class", "c_name");
         classTable.DefaultView.Sort = "c_year desc,c_name ";
         classTable = classTable.DefaultView.ToTable();
         foreach (DataRow drClass in classTable.Rows)
@@ -203,7 +203,7 @@ public partial class sys_Lesson_LessonManager : System.Web.UI.Page
             sb.Append("<td class='t' >");
             sb.Append(drClass["c_name"]);
             sb.Append("</td>");
-            foreach (KeyValuePair<string, Dictionary<string, List<int>>> kvp in hashList)
+            foreach (KeyValuePair<string, Dictionary<string, List<int>>> kvp in sectionsByDate)
             {
                 foreach (KeyValuePair<string, List<int>> kvp2 in kvp.Value)
                 {
@@ -211,7 +211,7 @@ public partial class sys_Lesson_LessonManager : System.Web.UI.Page
                     foreach(int s in list)
                     {
                         
-                        DataRow[] rows = dtLessonOption.Select(string.Format("c_index={0} AND l_sectionDate='{1}' AND l_timeSlot='{3}' AND l_section={2}", classNumber, kvp.Key, s,kvp2.Key));
+                        DataRow[] rows = dtLesson.Select(string.Format("c_index={0} AND l_sectionDate='{1}' AND l_timeSlot='{3}' AND l_section={2}", classNumber, kvp.Key, s,kvp2.Key));
                         if (rows.Length == 0)
                         {
                             sb.Append("<td class='tn'>");

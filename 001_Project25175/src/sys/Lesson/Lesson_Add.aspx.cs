@@ -19,8 +19,8 @@ public partial class sys_Lesson_Lesson_Add : System.Web.UI.Page
         if (!IsPostBack)
         {
             N25175_Term_BLL termbll = new N25175_Term_BLL();
-            DataTable dataoption = termbll.GetOption();
-            StaticOper.FillDwList(dataoption, this.ddlTerm, true);
+            DataTable termoption = termbll.GetOption();
+            StaticOper.FillDwList(termoption, this.ddlTerm, true);
 
             N25175_Class_BLL classbll = new N25175_Class_BLL();
             DataTable classoption = classbll.GetOption();

@@ -28,8 +28,8 @@ public partial class sys_Lesson_Lesson_Edit : System.Web.UI.Page
                     Response.End();
                 }
                 N25175_Term_BLL termbll = new N25175_Term_BLL();
-                DataTable dataoption = termbll.GetOption();
-                StaticOper.FillDwList(dataoption, this.ddlTerm, true);
+                DataTable termoption = termbll.GetOption();
+                StaticOper.FillDwList(termoption, this.ddlTerm, true);
 
                 N25175_Class_BLL classbll = new N25175_Class_BLL();
                 DataTable classoption = classbll.GetOption();
@@ -88,13 +88,13 @@ public partial class sys_Lesson_Lesson_Edit : System.Web.UI.Page
         model.l_udate = System.DateTime.Now;
 
         //级联修改
-        bool c = false;
+        bool saved = false;
         if (this.cbCascade.Checked)
-            c = bll.CascadeUpdate(model);
+            saved = bll.CascadeUpdate(model);
         else
-            c = bll.Update(model);
+            saved = bll.Update(model);
 
-        if (c == false)
+        if (saved == false)
         {
             return 2;
         }

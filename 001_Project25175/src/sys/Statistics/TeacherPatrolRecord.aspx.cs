@@ -60,7 +60,6 @@ public partial class sys_Statistics_TeacherPatrolRecord : System.Web.UI.Page
             int.TryParse(Request["rows"], out rows);
 
         N25175_PatrolRecord_BLL bll = new N25175_PatrolRecord_BLL();
-        JsonObject jsonObject = new JsonObject();
 
         int total = 0;
         int fromNum = page == 1 ? 1 : (page - 1) * rows + 1;
@@ -68,7 +67,7 @@ public partial class sys_Statistics_TeacherPatrolRecord : System.Web.UI.Page
 
         DataTable dt = null;
 
-        //查询条件：Term学期，censor年级，startTime/endTime巡课日期
+        //查询条件：Term学期，censor巡查员，startTime/endTime巡课日期
         Guid term = Guid.Empty;
         if (!string.IsNullOrEmpty(Request["term"]))
             term = new Guid(Request["term"].ToString().Trim());
