@@ -87,13 +87,13 @@ public partial class phone_CensorSubmit_CensorSubmit : System.Web.UI.Page
         }
         int attendance = -1;
         if (this.rbcd.Checked)
-            attendance = 1;
+            attendance = (int)Attendance.Late;
         else if (this.rbzt.Checked)
-            attendance = 2;
+            attendance = (int)Attendance.Skip;
         else if (this.rbzc.Checked)
-            attendance = 0;
+            attendance = (int)Attendance.Normal;
         else if (rbcdzt.Checked)
-            attendance = 3;
+            attendance = (int)Attendance.LateSkip;
         else
             throw new Exception("无效的学生出勤情况！");
         DateTime dt = System.DateTime.Now;

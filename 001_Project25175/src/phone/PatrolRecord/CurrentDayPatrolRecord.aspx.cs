@@ -13,8 +13,8 @@ public partial class phone_PatrolRecord_CurrentDayPatrolRecord : System.Web.UI.P
         PS_BLL.N25175_Censor_BLL.NotLoginBack();
         if (!IsPostBack)
         {
-            PS_BLL.N25175_PatrolRecord_BLL BLL_N25175_PatrolRecord = new PS_BLL.N25175_PatrolRecord_BLL();
-            DataTable dt = BLL_N25175_PatrolRecord.CurrentDayPatrolRecord(DateTime.Now,
+            PS_BLL.N25175_PatrolRecord_BLL patrolRecordBll = new PS_BLL.N25175_PatrolRecord_BLL();
+            DataTable dt = patrolRecordBll.CurrentDayPatrolRecord(DateTime.Now,
                 PS_BLL.N25175_Censor_BLL.GetLoginKey());
 
             rptLesson.DataSource = dt;

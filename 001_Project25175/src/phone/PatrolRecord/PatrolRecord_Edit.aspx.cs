@@ -20,8 +20,8 @@ public partial class phone_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
             {
                 Guid key = new Guid(Request["id"]);
                 ViewState["key"] = key;
-                PS_BLL.N25175_PatrolRecord_BLL BLL_N25175_PatrolRecord = new PS_BLL.N25175_PatrolRecord_BLL();
-                PS_Model.N25175_PatrolRecord_Model m = BLL_N25175_PatrolRecord.GetModel(key);
+                PS_BLL.N25175_PatrolRecord_BLL patrolRecordBll = new PS_BLL.N25175_PatrolRecord_BLL();
+                PS_Model.N25175_PatrolRecord_Model m = patrolRecordBll.GetModel(key);
                 if (m == null) Server.Transfer(string.Format("PatrolRecord_Add.aspx?id={0}", key), true);
                 this.ddlZaiGang.Text = m.pr_tState.ToString();
                 this.ddlBZGYY.Text = m.pr_truancyCauses.ToString();
@@ -33,22 +33,22 @@ public partial class phone_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
                 this.cbqt.Checked = m.pr_qt;
                 this.txtqt.Text = m.pr_qtnote;
 
-                if (m.pr_attendance == 1) rbcd.Checked = true;
-                else if (m.pr_attendance == 2) rbzt.Checked = true;
-                else if (m.pr_attendance == 0) rbzc.Checked = true;
-                else if (m.pr_attendance == 3) rbcdzt.Checked = true;
+                if (m.pr_attendance == (int)Attendance.Late) rbcd.Checked = true;
+                else if (m.pr_attendance == (int)Attendance.Skip) rbzt.Checked = true;
+                else if (m.pr_attendance == (int)Attendance.Normal) rbzc.Checked = true;
+                else if (m.pr_attendance == (int)Attendance.LateSkip) rbcdzt.Checked = true;
                 else throw new Exception("无效的学生出勤情况！");
 
                 //显示课节课程教师
-                PS_BLL.N25175_Lesson_BLL BLL_N25175_Lesson = new PS_BLL.N25175_Lesson_BLL();
-                PS_Model.N25175_Lesson_Model lessonModel=BLL_N25175_Lesson.GetModel(m.pr_id);
+                PS_BLL.N25175_Lesson_BLL lessonBll = new PS_BLL.N25175_Lesson_BLL();
+                PS_Model.N25175_Lesson_Model lessonModel=lessonBll.GetModel(m.pr_id);
 
-                PS_BLL.N25175_Teacher_BLL BLL_N25175_Teacher = new PS_BLL.N25175_Teacher_BLL();
+                PS_BLL.N25175_Teacher_BLL teacherBll = new PS_BLL.N25175_Teacher_BLL();
                 PS_Model.N25175_Teacher_Model teacherModel = null;
-                if (!lessonModel.DBNull_l_teacher) teacherModel = BLL_N25175_Teacher.GetModel(lessonModel.l_teacher);
+                if (!lessonModel.DBNull_l_teacher) teacherModel = teacherBll.GetModel(lessonModel.l_teacher);
 
-                PS_BLL.N25175_Course_BLL BLL_N25175_Course = new PS_BLL.N25175_Course_BLL();
-                PS_Model.N25175_Course_Model courseModel = BLL_N25175_Course.GetModel(lessonModel.l_course);
+                PS_BLL.N25175_Course_BLL courseBll = new PS_BLL.N25175_Course_BLL();
+                PS_Model.N25175_Course_Model courseModel = courseBll.GetModel(lessonModel.l_course);
 
                 string msg = string.Format("{0}第{1}节/{2}/{3}",
                     lessonModel.l_timeSlot, lessonModel.l_section,
@@ -82,10 +82,10 @@ public partial class phone_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
         if (pr_wsj || pr_sj || pr_cdx || pr_cnsh || pr_qt) pr_sState = false;
 
         int pr_attendance = -1;
-        if (rbcd.Checked) pr_attendance = 1;
-        else if (rbzt.Checked) pr_attendance = 2;
-        else if (rbzc.Checked) pr_attendance = 0;
-        else if (rbcdzt.Checked) pr_attendance = 3;
+        if (rbcd.Checked) pr_attendance = (int)Attendance.Late;
+        else if (rbzt.Checked) pr_attendance = (int)Attendance.Skip;
+        else if (rbzc.Checked) pr_attendance = (int)Attendance.Normal;
+        else if (rbcdzt.Checked) pr_attendance = (int)Attendance.LateSkip;
         else throw new Exception("无效的学生出勤情况！");
 
         string key = ViewState["key"].ToString();
@@ -93,7 +93,7 @@ public partial class phone_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
 
         //赋值
         PS_Model.N25175_PatrolRecord_Model m = new PS_Model.N25175_PatrolRecord_Model();
-        PS_BLL.N25175_PatrolRecord_BLL BLL_N25175_PatrolRecord = new PS_BLL.N25175_PatrolRecord_BLL();
+        PS_BLL.N25175_PatrolRecord_BLL patrolRecordBll = new PS_BLL.N25175_PatrolRecord_BLL();
 
         m.pr_id = new Guid(key);
         m.pr_tState = pr_tState;
@@ -109,7 +109,7 @@ public partial class phone_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
         m.pr_cdx = pr_cdx;
         m.pr_udate = pr_udate;
 
-        if (BLL_N25175_PatrolRecord.Update(m))
+        if (patrolRecordBll.Update(m))
         {
             Response.Redirect("EditComplete.aspx",true);
 

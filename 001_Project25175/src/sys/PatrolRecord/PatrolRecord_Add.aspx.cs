@@ -22,20 +22,20 @@ public partial class sys_PatrolRecord_PatrolRecord_Add : System.Web.UI.Page
                 Guid key = new Guid(Request["id"]);
                 ViewState["key"] = key;
                 //判断此课节是否存在
-                PS_BLL.N25175_Lesson_BLL BLL_N25175_Lesson = new PS_BLL.N25175_Lesson_BLL();
-                PS_Model.N25175_Lesson_Model lessonModel = BLL_N25175_Lesson.GetModel(key);
+                PS_BLL.N25175_Lesson_BLL lessonBll = new PS_BLL.N25175_Lesson_BLL();
+                PS_Model.N25175_Lesson_Model lessonModel = lessonBll.GetModel(key);
                 if (lessonModel == null)
                 {
                     Response.Write("课节已不存在，请重新选择");
                     Response.End();
                 }
                 //判断此课节巡查报告是否已存在
-                PS_BLL.N25175_PatrolRecord_BLL BLL_N25175_PatrolRecord = new PS_BLL.N25175_PatrolRecord_BLL();
-                PS_Model.N25175_PatrolRecord_Model m = BLL_N25175_PatrolRecord.GetModel(key);
+                PS_BLL.N25175_PatrolRecord_BLL patrolRecordBll = new PS_BLL.N25175_PatrolRecord_BLL();
+                PS_Model.N25175_PatrolRecord_Model m = patrolRecordBll.GetModel(key);
                 if (m != null) Server.Transfer(string.Format("PatrolRecord_Edit.aspx?id={0}", m.pr_id), true);
 
-                PS_BLL.N25175_Censor_BLL bll_N25175_Censor = new PS_BLL.N25175_Censor_BLL();
-                System.Data.DataTable dt = bll_N25175_Censor.GetOption();
+                PS_BLL.N25175_Censor_BLL censorBll = new PS_BLL.N25175_Censor_BLL();
+                System.Data.DataTable dt = censorBll.GetOption();
                 Train_Common.StaticOper.FillDwList(dt, this.ddlCensor, true);
             }
             else
@@ -64,10 +64,10 @@ public partial class sys_PatrolRecord_PatrolRecord_Add : System.Web.UI.Page
         if (pr_wsj || pr_sj || pr_cdx || pr_cnsh || pr_qt) pr_sState = false;
 
         int pr_attendance = -1;
-        if (rbcd.Checked) pr_attendance = 1;
-        else if (rbzt.Checked) pr_attendance = 2;
-        else if (rbzc.Checked) pr_attendance = 0;
-        else if (rbcdzt.Checked) pr_attendance = 3;
+        if (rbcd.Checked) pr_attendance = (int)Attendance.Late;
+        else if (rbzt.Checked) pr_attendance = (int)Attendance.Skip;
+        else if (rbzc.Checked) pr_attendance = (int)Attendance.Normal;
+        else if (rbcdzt.Checked) pr_attendance = (int)Attendance.LateSkip;
         else throw new Exception("无效的学生出勤情况！");
 
         string key = ViewState["key"].ToString();
@@ -76,7 +76,7 @@ public partial class sys_PatrolRecord_PatrolRecord_Add : System.Web.UI.Page
 
         //赋值
         PS_Model.N25175_PatrolRecord_Model m = new PS_Model.N25175_PatrolRecord_Model();
-        PS_BLL.N25175_PatrolRecord_BLL BLL_N25175_PatrolRecord = new PS_BLL.N25175_PatrolRecord_BLL();
+        PS_BLL.N25175_PatrolRecord_BLL patrolRecordBll = new PS_BLL.N25175_PatrolRecord_BLL();
 
         m.pr_id = new Guid(key);
         m.pr_censor = pr_censor;
@@ -96,7 +96,7 @@ public partial class sys_PatrolRecord_PatrolRecord_Add : System.Web.UI.Page
         m.pr_cdate = pr_cdate;
         m.pr_udate = pr_udate;
 
-        if (BLL_N25175_PatrolRecord.Add(m))
+        if (patrolRecordBll.Add(m))
         {
             Train_Common.MessageBox.WriterScript(this, string.Format("window.parent.CensorSubmitComplete('{0}')", m.pr_id));
 

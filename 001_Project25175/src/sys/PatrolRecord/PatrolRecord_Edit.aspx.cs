@@ -21,8 +21,8 @@ public partial class sys_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
             {
                 Guid key = new Guid(Request["id"]);
                 ViewState["key"] = key;
-                PS_BLL.N25175_PatrolRecord_BLL BLL_N25175_PatrolRecord = new PS_BLL.N25175_PatrolRecord_BLL();
-                PS_Model.N25175_PatrolRecord_Model m = BLL_N25175_PatrolRecord.GetModel(key);
+                PS_BLL.N25175_PatrolRecord_BLL patrolRecordBll = new PS_BLL.N25175_PatrolRecord_BLL();
+                PS_Model.N25175_PatrolRecord_Model m = patrolRecordBll.GetModel(key);
                 if (m == null) Server.Transfer(string.Format("PatrolRecord_Add.aspx?id={0}", key), true);
                 this.ddlZaiGang.Text = m.pr_tState.ToString();
                 this.ddlBZGYY.Text = m.pr_truancyCauses.ToString();
@@ -34,14 +34,14 @@ public partial class sys_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
                 this.cbqt.Checked = m.pr_qt;
                 this.txtqt.Text = m.pr_qtnote;
 
-                if (m.pr_attendance == 1) rbcd.Checked = true;
-                else if (m.pr_attendance == 2) rbzt.Checked = true;
-                else if (m.pr_attendance == 0) rbzc.Checked = true;
-                else if (m.pr_attendance == 3) rbcdzt.Checked = true;
+                if (m.pr_attendance == (int)Attendance.Late) rbcd.Checked = true;
+                else if (m.pr_attendance == (int)Attendance.Skip) rbzt.Checked = true;
+                else if (m.pr_attendance == (int)Attendance.Normal) rbzc.Checked = true;
+                else if (m.pr_attendance == (int)Attendance.LateSkip) rbcdzt.Checked = true;
                 else throw new Exception("无效的学生出勤情况！");
 
-                PS_BLL.N25175_Censor_BLL bll_N25175_Censor = new PS_BLL.N25175_Censor_BLL();
-                System.Data.DataTable dt = bll_N25175_Censor.GetOption();
+                PS_BLL.N25175_Censor_BLL censorBll = new PS_BLL.N25175_Censor_BLL();
+                System.Data.DataTable dt = censorBll.GetOption();
                 Train_Common.StaticOper.FillDwList(dt, this.ddlCensor, true);
                 //赋值
                 this.ddlCensor.Text = m.pr_censor.ToString();
@@ -73,10 +73,10 @@ public partial class sys_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
         if (pr_wsj || pr_sj || pr_cdx || pr_cnsh || pr_qt) pr_sState = false;
 
         int pr_attendance = -1;
-        if (rbcd.Checked) pr_attendance = 1;
-        else if (rbzt.Checked) pr_attendance = 2;
-        else if (rbzc.Checked) pr_attendance = 0;
-        else if (rbcdzt.Checked) pr_attendance = 3;
+        if (rbcd.Checked) pr_attendance = (int)Attendance.Late;
+        else if (rbzt.Checked) pr_attendance = (int)Attendance.Skip;
+        else if (rbzc.Checked) pr_attendance = (int)Attendance.Normal;
+        else if (rbcdzt.Checked) pr_attendance = (int)Attendance.LateSkip;
         else throw new Exception("无效的学生出勤情况！");
 
         string key = ViewState["key"].ToString();
@@ -84,7 +84,7 @@ public partial class sys_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
 
         //赋值
         PS_Model.N25175_PatrolRecord_Model m = new PS_Model.N25175_PatrolRecord_Model();
-        PS_BLL.N25175_PatrolRecord_BLL BLL_N25175_PatrolRecord = new PS_BLL.N25175_PatrolRecord_BLL();
+        PS_BLL.N25175_PatrolRecord_BLL patrolRecordBll = new PS_BLL.N25175_PatrolRecord_BLL();
 
         m.pr_id = new Guid(key);
         m.pr_censor = pr_censor;
@@ -101,7 +101,7 @@ public partial class sys_PatrolRecord_PatrolRecord_Edit : System.Web.UI.Page
         m.pr_cdx = pr_cdx;
         m.pr_udate = pr_udate;
 
-        if (BLL_N25175_PatrolRecord.Update(m))
+        if (patrolRecordBll.Update(m))
         {
             Train_Common.MessageBox.WriterScript(this, string.Format("window.parent.CensorEditComplete('{0}')", m.pr_id));
 
