@@ -24,7 +24,7 @@ public partial class phone_ValidCode : System.Web.UI.Page, IRequiresSessionState
     }
     protected void Page_Load(object sender, EventArgs e)
     {
-        //声明个Session("ValidCode")
+        //验证码，记入 Session["CheckCode"]
         string sessionValidCode = System.String.Empty;
         //Color背景色数组
         Color[] Colors ={ 
@@ -40,7 +40,7 @@ public partial class phone_ValidCode : System.Web.UI.Page, IRequiresSessionState
         //验证码的字符集，去掉了一些容易混淆的字符    
         char[] VALID_CHARS ={ '2', '3', '4', '5', '6', '8', '9',
 		'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'I', 'J', 'K', 'L', 'M', 'N', 'O',	'P', 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y', 'Z'};
-        Random Random = new Random();
+        Random random = new Random();
 
         using (System.Security.Cryptography.RandomNumberGenerator rng = System.Security.Cryptography.RandomNumberGenerator.Create())
         {
@@ -52,38 +52,38 @@ public partial class phone_ValidCode : System.Web.UI.Page, IRequiresSessionState
             }
         }
 
-        Bitmap Image = new Bitmap(200, 50);   //图的大小
-        Graphics g = Graphics.FromImage(Image);
+        Bitmap image = new Bitmap(200, 50);   //图的大小
+        Graphics g = Graphics.FromImage(image);
         g.Clear(Color.FromArgb(0xF5, 0xF5, 0xF5));   //图的背景色
 
         //画图片的背景噪音线条
         for (int i = 0; i < 20; i++)
         {
-            int Xpos1 = Random.Next(200);  //X坐标范围
-            int Ypos1 = Random.Next(50);   //Y坐标范围
-            int Xpos2 = Random.Next(200);
-            int Ypos2 = Random.Next(50);
+            int Xpos1 = random.Next(image.Width);  //X坐标范围
+            int Ypos1 = random.Next(image.Height);   //Y坐标范围
+            int Xpos2 = random.Next(image.Width);
+            int Ypos2 = random.Next(image.Height);
 
-            Color Clolr = Colors[Random.Next(Colors.Length)];
-            using (Pen P = new Pen(Clolr))
+            Color color = Colors[random.Next(Colors.Length)];
+            using (Pen P = new Pen(color))
                 g.DrawLine(P, Xpos1, Ypos1, Xpos2, Ypos2);
         }   
         //将验证码字符写入图片    
         for (int i = 0; i < sessionValidCode.Length; i++)    //验证码位数
         {
-            string familyName = Fonts[Random.Next(Fonts.Length)];   //字体
-            Color Clolr = Colors[Random.Next(Colors.Length)];
-            using (Font Font = new Font(familyName, 26))                   //大小
-            using (SolidBrush Brush = new SolidBrush(Clolr))
-                g.DrawString(sessionValidCode[i].ToString(), Font, Brush, (float)i * 40 + 8, (float)3);      //间隔，高度
+            string familyName = Fonts[random.Next(Fonts.Length)];   //字体
+            Color color = Colors[random.Next(Colors.Length)];
+            using (Font font = new Font(familyName, 26))                   //大小
+            using (SolidBrush brush = new SolidBrush(color))
+                g.DrawString(sessionValidCode[i].ToString(), font, brush, i * 40 + 8, 3);      //间隔，高度
         }
         //画图片的前景噪音点
         for (int i = 0; i < 100; i++)
         {
-            int Xpos = Random.Next(Image.Width);
-            int Ypos = Random.Next(Image.Height);
-            Color Clolr = Colors[Random.Next(Colors.Length)];
-            Image.SetPixel(Xpos, Ypos, Clolr);
+            int Xpos = random.Next(image.Width);
+            int Ypos = random.Next(image.Height);
+            Color color = Colors[random.Next(Colors.Length)];
+            image.SetPixel(Xpos, Ypos, color);
         }
         //告诉页面 不写入缓存
         Response.Buffer = true;
@@ -95,14 +95,14 @@ public partial class phone_ValidCode : System.Web.UI.Page, IRequiresSessionState
         System.IO.MemoryStream stream = new System.IO.MemoryStream();
         try
         {
-            Image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
             Response.ClearContent();
             Response.ContentType = "image/Png";                 //类型
             Response.BinaryWrite(stream.ToArray());
         }
         finally
         {
-            Image.Dispose();//调用Dispose释放此对象所使用的所有资源
+            image.Dispose();//调用Dispose释放此对象所使用的所有资源
             g.Dispose();
         }
 

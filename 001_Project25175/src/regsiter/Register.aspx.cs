@@ -103,8 +103,8 @@ namespace Project25175
             string sq_email = TxtEmail.Text.ToString();
             string remark = "";
 
-            string sq_quection = Train_Common.PageValidate.InputText(txtNewAnswer.Text.Trim(), 100);
-            string sq_answer = Train_Common.PageValidate.InputText(txtNewQuestion.Text.Trim(), 100);
+            string sq_answer = Train_Common.PageValidate.InputText(txtNewAnswer.Text.Trim(), 100);
+            string sq_question = Train_Common.PageValidate.InputText(txtNewQuestion.Text.Trim(), 100);
 
             string user = Train_Common.PageValidate.InputText(txtt_user.Text.Trim(), 50);
             string pass = Train_Common.PageValidate.InputText(txtt_pass.Text.Trim(), 100);
@@ -126,8 +126,8 @@ namespace Project25175
             adminMod.sa_name = unitName;
             adminMod.sa_user = user;
             adminMod.sa_pass = Train_BLL.N25175_SystemAdmin_BLL.EncryptPass(pass);
-            adminMod.sa_answer = sq_quection;
-            adminMod.sa_question = sq_answer;
+            adminMod.sa_answer = sq_answer;
+            adminMod.sa_question = sq_question;
             adminMod.sa_phone = sq_phone;
             adminMod.sa_note = string.Empty;
             adminMod.sa_cdate = DateTime.Now;

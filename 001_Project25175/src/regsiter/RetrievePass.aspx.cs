@@ -25,8 +25,6 @@ public partial class regsiter_RetrievePass : System.Web.UI.Page, IRequiresSessio
         {
             if (!string.IsNullOrEmpty(Request["id"]) && PreviousPage is regsiter_RPReply)
             {
-                Train_BLL.N25175_SystemAdmin_BLL bll = new Train_BLL.N25175_SystemAdmin_BLL();
-
                 Guid id = new Guid(Request["id"]);
                 ViewState["id"] = id.ToString();
             }

@@ -73,15 +73,15 @@ public partial class phone_CensorSubmit_CensorSubmit : System.Web.UI.Page
 
 
         // 学生出勤情况 
-        bool s0 = this.cbwsj.Checked;
-        bool s1 = this.cbsj.Checked;
-        bool s2 = this.cbcdx.Checked;
-        bool s3 = this.cbcn.Checked;
-        bool s4 = this.cbqt.Checked;
-        string s5 = PageValidate.InputText(this.txtqt.Text, 255);
+        bool wsj = this.cbwsj.Checked;
+        bool sj = this.cbsj.Checked;
+        bool cdx = this.cbcdx.Checked;
+        bool cnsh = this.cbcn.Checked;
+        bool qt = this.cbqt.Checked;
+        string qtnote = PageValidate.InputText(this.txtqt.Text, 255);
 
         bool sState = true;
-        if (s0 || s1 || s2 || s3 || s4)
+        if (wsj || sj || cdx || cnsh || qt)
         {
             sState = false;
         }
@@ -96,7 +96,7 @@ public partial class phone_CensorSubmit_CensorSubmit : System.Web.UI.Page
             attendance = (int)Attendance.LateSkip;
         else
             throw new Exception("无效的学生出勤情况！");
-        DateTime dt = System.DateTime.Now;
+        DateTime cdate = System.DateTime.Now;
         DateTime udate = System.DateTime.Now;
         N25175_PatrolRecord_Model model = new N25175_PatrolRecord_Model();
         N25175_PatrolRecord_BLL bll = new N25175_PatrolRecord_BLL();
@@ -109,15 +109,15 @@ public partial class phone_CensorSubmit_CensorSubmit : System.Web.UI.Page
         model.pr_tNote =tNote;
         model.pr_attendance = attendance;
         model.pr_sState = sState;
-        model.pr_cnsh = s3;
-        model.pr_qt = s4;
-        model.pr_qtnote = s5;
-        model.pr_wsj = s0;
-        model.pr_sj = s1;
-        model.pr_cdx = s2;
+        model.pr_cnsh = cnsh;
+        model.pr_qt = qt;
+        model.pr_qtnote = qtnote;
+        model.pr_wsj = wsj;
+        model.pr_sj = sj;
+        model.pr_cdx = cdx;
         DateTime dtNow = System.DateTime.Now;
         model.pr_prDate = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day);
-        model.pr_cdate = dt;
+        model.pr_cdate = cdate;
         model.pr_udate = udate;
 
         if (bll.Add(model))
