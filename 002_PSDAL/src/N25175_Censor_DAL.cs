@@ -501,11 +501,11 @@ namespace PS_DAL
             return dt;
         }
 
-        public bool isExistUser(string sa_user, Guid key)
+        public bool isExistUser(string user, Guid key)
         {
             string SqlString = "Select 1 From N25175_Censor Where cr_user=@cr_user AND cr_id!=@cr_id";
             SqlParameter Param = new SqlParameter("@cr_user", SqlDbType.NVarChar);
-            Param.Value = sa_user;
+            Param.Value = user;
 
             SqlParameter Param2 = new SqlParameter("@cr_id", SqlDbType.UniqueIdentifier);
             Param2.Value = key;

@@ -419,9 +419,9 @@ namespace PS_DAL
             if (Parameters == string.Empty)
                 return null;
 
-            string SQl = string.Format("Select c_id,c_name From N25175_Class Where c_name in({0})", Parameters);
+            string sql = string.Format("Select c_id,c_name From N25175_Class Where c_name in({0})", Parameters);
 
-            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, SQl, ParamList.ToArray());
+            return SQLServerHelper.DataTable(WebConnection.ConnectionString, CommandType.Text, sql, ParamList.ToArray());
         }
         #region 取得下拉式選項
         /// <summary>

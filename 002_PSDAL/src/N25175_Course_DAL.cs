@@ -56,9 +56,8 @@ namespace PS_DAL
             if (model.IsAssignment_ce_id)
             {
                 columnList.Add(ce_id);
-                // DBNull flags send SQL NULL instead of the model value; the (object) cast lets
-                // the value-type branch and DBNull share one conditional type.
-                paramList.Add(ce_idParam(model.DBNull_ce_id ? System.Convert.DBNull : (object)model.ce_id));
+                // DBNull flags send SQL NULL instead of the model value.
+                paramList.Add(ce_idParam(model.DBNull_ce_id ? System.Convert.DBNull : model.ce_id));
             }
 
             if (model.IsAssignment_ce_name)
@@ -70,13 +69,13 @@ namespace PS_DAL
             if (model.IsAssignment_ce_cdate)
             {
                 columnList.Add(ce_cdate);
-                paramList.Add(ce_cdateParam(model.DBNull_ce_cdate ? System.Convert.DBNull : (object)model.ce_cdate));
+                paramList.Add(ce_cdateParam(model.DBNull_ce_cdate ? System.Convert.DBNull : model.ce_cdate));
             }
 
             if (model.IsAssignment_ce_udate)
             {
                 columnList.Add(ce_udate);
-                paramList.Add(ce_udateParam(model.DBNull_ce_udate ? System.Convert.DBNull : (object)model.ce_udate));
+                paramList.Add(ce_udateParam(model.DBNull_ce_udate ? System.Convert.DBNull : model.ce_udate));
             }
 
             StringBuilder sqlStr = new StringBuilder();
@@ -135,13 +134,13 @@ namespace PS_DAL
             if (model.IsAssignment_ce_cdate)
             {
                 execSql.Append(string.Format("{0} = @{0},", ce_cdate));
-                paramList.Add(ce_cdateParam(model.DBNull_ce_cdate ? System.Convert.DBNull : (object)model.ce_cdate));
+                paramList.Add(ce_cdateParam(model.DBNull_ce_cdate ? System.Convert.DBNull : model.ce_cdate));
             }
 
             if (model.IsAssignment_ce_udate)
             {
                 execSql.Append(string.Format("{0} = @{0},", ce_udate));
-                paramList.Add(ce_udateParam(model.DBNull_ce_udate ? System.Convert.DBNull : (object)model.ce_udate));
+                paramList.Add(ce_udateParam(model.DBNull_ce_udate ? System.Convert.DBNull : model.ce_udate));
             }
             // Removes the trailing comma after the last assignment. The buffer always holds
             // "Update ... Set ", so with no assigned fields this strips the trailing space,

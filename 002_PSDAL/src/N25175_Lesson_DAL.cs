@@ -605,7 +605,7 @@ namespace PS_DAL
         }
 
         /// <summary>
-        /// 同一班级、时段、节次、星期，日期在 date 之后的课节
+        /// 同一班级、时段、节次、星期，日期在 model.l_sectionDate 之后的课节
         /// </summary>
         public DataTable GetLaterWeeklyLesson(N25175_Lesson_Model model, SqlTransaction tran)
         {

@@ -48,26 +48,26 @@ namespace PS_DAL
         public bool Add(N25175_SchoolYear_Model model, SqlTransaction tran)
         {
             List<SqlParameter> Param = new List<SqlParameter>();
-            List<string> ColumnValue = new List<string>();
+            List<string> ColumnList = new List<string>();
             #region 赋值
             if (model.IsAssignment_y_id)
             {
-                ColumnValue.Add(y_id);
+                ColumnList.Add(y_id);
                 Param.Add(y_idParam(model.DBNull_y_id ? DBNull.Value : (Object)model.y_id));
             }
             if (model.IsAssignment_y_name)
             {
-                ColumnValue.Add(y_name);
+                ColumnList.Add(y_name);
                 Param.Add(y_nameParam(model.DBNull_y_name ? DBNull.Value : (Object)model.y_name));
             }
             if (model.IsAssignment_y_cdate)
             {
-                ColumnValue.Add(y_cdate);
+                ColumnList.Add(y_cdate);
                 Param.Add(y_cdateParam(model.DBNull_y_cdate ? DBNull.Value : (Object)model.y_cdate));
             }
             if (model.IsAssignment_y_udate)
             {
-                ColumnValue.Add(y_udate);
+                ColumnList.Add(y_udate);
                 Param.Add(y_udateParam(model.DBNull_y_udate ? DBNull.Value : (Object)model.y_udate));
             }
             #endregion
@@ -75,11 +75,11 @@ namespace PS_DAL
             sqlBuilder.Append("INSERT INTO ");
             sqlBuilder.Append(TableName);
             sqlBuilder.Append("(");
-            sqlBuilder.Append(string.Join(",", ColumnValue.ToArray()));
+            sqlBuilder.Append(string.Join(",", ColumnList.ToArray()));
 
             sqlBuilder.Append(") VALUES (");
             
-            foreach (var item in ColumnValue)
+            foreach (var item in ColumnList)
             {
                 sqlBuilder.Append("@");
                 sqlBuilder.Append(item);
@@ -159,7 +159,7 @@ namespace PS_DAL
         /// <summary>
         /// 获取一条数据
         /// </summary>
-        /// <param name="id"></param>
+        /// <param name="key"></param>
         /// <returns></returns>
         public DataRow GetModelData(Guid key, SqlTransaction tran)
         {

@@ -78,56 +78,56 @@ namespace PS_DAL
         public bool Add(N25175_SystemAdmin_Model model, SqlTransaction tran)
         {
             List<SqlParameter> Param = new List<SqlParameter>();
-            List<string> ColumnValue = new List<string>();
+            List<string> ColumnList = new List<string>();
             #region 赋值
             if (model.IsAssignment_sa_id)
             {
-                ColumnValue.Add(sa_id);
+                ColumnList.Add(sa_id);
                 Param.Add(sa_idParam(model.DBNull_sa_id ? DBNull.Value : (Object)model.sa_id));
             }
             if (model.IsAssignment_sa_user)
             {
-                ColumnValue.Add(sa_user);
+                ColumnList.Add(sa_user);
                 Param.Add(sa_userParam(model.DBNull_sa_user ? DBNull.Value : (Object)model.sa_user));
             }
             if (model.IsAssignment_sa_pass)
             {
-                ColumnValue.Add(sa_pass);
+                ColumnList.Add(sa_pass);
                 Param.Add(sa_passParam(model.DBNull_sa_pass ? DBNull.Value : (Object)model.sa_pass));
             }
             if (model.IsAssignment_sa_name)
             {
-                ColumnValue.Add(sa_name);
+                ColumnList.Add(sa_name);
                 Param.Add(sa_nameParam(model.DBNull_sa_name ? DBNull.Value : (Object)model.sa_name));
             }
             if (model.IsAssignment_sa_note)
             {
-                ColumnValue.Add(sa_note);
+                ColumnList.Add(sa_note);
                 Param.Add(sa_noteParam(model.DBNull_sa_note ? DBNull.Value : (Object)model.sa_note));
             }
             if (model.IsAssignment_sa_question)
             {
-                ColumnValue.Add(sa_question);
+                ColumnList.Add(sa_question);
                 Param.Add(sa_questionParam(model.DBNull_sa_question ? DBNull.Value : (Object)model.sa_question));
             }
             if (model.IsAssignment_sa_answer)
             {
-                ColumnValue.Add(sa_answer);
+                ColumnList.Add(sa_answer);
                 Param.Add(sa_answerParam(model.DBNull_sa_answer ? DBNull.Value : (Object)model.sa_answer));
             }
             if (model.IsAssignment_sa_phone)
             {
-                ColumnValue.Add(sa_phone);
+                ColumnList.Add(sa_phone);
                 Param.Add(sa_phoneParam(model.DBNull_sa_phone ? DBNull.Value : (Object)model.sa_phone));
             }
             if (model.IsAssignment_sa_cdate)
             {
-                ColumnValue.Add(sa_cdate);
+                ColumnList.Add(sa_cdate);
                 Param.Add(sa_cdateParam(model.DBNull_sa_cdate ? DBNull.Value : (Object)model.sa_cdate));
             }
             if (model.IsAssignment_sa_udate)
             {
-                ColumnValue.Add(sa_udate);
+                ColumnList.Add(sa_udate);
                 Param.Add(sa_udateParam(model.DBNull_sa_udate ? DBNull.Value : (Object)model.sa_udate));
             }
             #endregion
@@ -135,11 +135,11 @@ namespace PS_DAL
             sqlBuilder.Append("INSERT INTO ");
             sqlBuilder.Append(TableName);
             sqlBuilder.Append("(");
-            sqlBuilder.Append(string.Join(",", ColumnValue.ToArray()));
+            sqlBuilder.Append(string.Join(",", ColumnList.ToArray()));
 
             sqlBuilder.Append(") VALUES (");
             
-            foreach (var item in ColumnValue)
+            foreach (var item in ColumnList)
             {
                 sqlBuilder.Append("@");
                 sqlBuilder.Append(item);
@@ -249,7 +249,7 @@ namespace PS_DAL
         /// <summary>
         /// 获取一条数据
         /// </summary>
-        /// <param name="id"></param>
+        /// <param name="key"></param>
         /// <returns></returns>
         public DataRow GetModelData(Guid key, SqlTransaction tran)
         {

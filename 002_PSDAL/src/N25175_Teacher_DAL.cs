@@ -19,8 +19,7 @@ namespace PS_DAL
 	public class N25175_Teacher_DAL : SqlPagingHandler
 	{
 		/// <summary>
-		/// Table name used in every statement this class builds. It is static and not readonly, so
-		/// changing it redirects all of them.
+		/// Table name used by the generic statements of this class. It is static and not readonly.
 		/// </summary>
 		public static string TableName = "N25175_Teacher";
 		#region 构造方法
@@ -140,37 +139,37 @@ namespace PS_DAL
 			{
 				ColumnList.Add(N25175_Teacher_DAL.t_id);
 				// When the DBNull flag is set, SQL NULL is sent in place of the property value.
-				paramList.Add(t_idParam(model.DBNull_t_id==true? Convert.DBNull : (Object)model.t_id));
+				paramList.Add(t_idParam(model.DBNull_t_id==true? Convert.DBNull : model.t_id));
 			}
 			if (model.IsAssignment_t_name)
 			{
 				ColumnList.Add(N25175_Teacher_DAL.t_name);
-				paramList.Add(t_nameParam(model.DBNull_t_name==true? Convert.DBNull : (Object)model.t_name));
+				paramList.Add(t_nameParam(model.DBNull_t_name==true? Convert.DBNull : model.t_name));
 			}
 			if (model.IsAssignment_t_phone)
 			{
 				ColumnList.Add(N25175_Teacher_DAL.t_phone);
-				paramList.Add(t_phoneParam(model.DBNull_t_phone==true? Convert.DBNull : (Object)model.t_phone));
+				paramList.Add(t_phoneParam(model.DBNull_t_phone==true? Convert.DBNull : model.t_phone));
 			}
 			if (model.IsAssignment_t_idNumber)
 			{
 				ColumnList.Add(N25175_Teacher_DAL.t_idNumber);
-				paramList.Add(t_idNumberParam(model.DBNull_t_idNumber==true? Convert.DBNull : (Object)model.t_idNumber));
+				paramList.Add(t_idNumberParam(model.DBNull_t_idNumber==true? Convert.DBNull : model.t_idNumber));
 			}
 			if (model.IsAssignment_t_note)
 			{
 				ColumnList.Add(N25175_Teacher_DAL.t_note);
-				paramList.Add(t_noteParam(model.DBNull_t_note==true? Convert.DBNull : (Object)model.t_note));
+				paramList.Add(t_noteParam(model.DBNull_t_note==true? Convert.DBNull : model.t_note));
 			}
 			if (model.IsAssignment_t_cdate)
 			{
 				ColumnList.Add(N25175_Teacher_DAL.t_cdate);
-				paramList.Add(t_cdateParam(model.DBNull_t_cdate==true? Convert.DBNull : (Object)model.t_cdate));
+				paramList.Add(t_cdateParam(model.DBNull_t_cdate==true? Convert.DBNull : model.t_cdate));
 			}
 			if (model.IsAssignment_t_udate)
 			{
 				ColumnList.Add(N25175_Teacher_DAL.t_udate);
-				paramList.Add(t_udateParam(model.DBNull_t_udate==true? Convert.DBNull : (Object)model.t_udate));
+				paramList.Add(t_udateParam(model.DBNull_t_udate==true? Convert.DBNull : model.t_udate));
 			}
 
 			// Two assigned fields, t_id and t_name, give: INSERT INTO N25175_Teacher(t_id,t_name)
@@ -226,32 +225,32 @@ namespace PS_DAL
 			if (model.IsAssignment_t_name)
 			{
 				strSql.Append(string.Format("{0} = @{0},", t_name));
-				paramList.Add(t_nameParam(model.DBNull_t_name==true? Convert.DBNull : (Object)model.t_name));
+				paramList.Add(t_nameParam(model.DBNull_t_name==true? Convert.DBNull : model.t_name));
 			}
 			if (model.IsAssignment_t_phone)
 			{
 				strSql.Append(string.Format("{0} = @{0},", t_phone));
-				paramList.Add(t_phoneParam(model.DBNull_t_phone==true? Convert.DBNull : (Object)model.t_phone));
+				paramList.Add(t_phoneParam(model.DBNull_t_phone==true? Convert.DBNull : model.t_phone));
 			}
 			if (model.IsAssignment_t_idNumber)
 			{
 				strSql.Append(string.Format("{0} = @{0},", t_idNumber));
-				paramList.Add(t_idNumberParam(model.DBNull_t_idNumber==true? Convert.DBNull : (Object)model.t_idNumber));
+				paramList.Add(t_idNumberParam(model.DBNull_t_idNumber==true? Convert.DBNull : model.t_idNumber));
 			}
 			if (model.IsAssignment_t_note)
 			{
 				strSql.Append(string.Format("{0} = @{0},", t_note));
-				paramList.Add(t_noteParam(model.DBNull_t_note==true? Convert.DBNull : (Object)model.t_note));
+				paramList.Add(t_noteParam(model.DBNull_t_note==true? Convert.DBNull : model.t_note));
 			}
 			if (model.IsAssignment_t_cdate)
 			{
 				strSql.Append(string.Format("{0} = @{0},", t_cdate));
-				paramList.Add(t_cdateParam(model.DBNull_t_cdate==true? Convert.DBNull : (Object)model.t_cdate));
+				paramList.Add(t_cdateParam(model.DBNull_t_cdate==true? Convert.DBNull : model.t_cdate));
 			}
 			if (model.IsAssignment_t_udate)
 			{
 				strSql.Append(string.Format("{0} = @{0},", t_udate));
-				paramList.Add(t_udateParam(model.DBNull_t_udate==true? Convert.DBNull : (Object)model.t_udate));
+				paramList.Add(t_udateParam(model.DBNull_t_udate==true? Convert.DBNull : model.t_udate));
 			}
 			
 			// Removes the trailing comma left by the last assigned column. With t_name and t_note
@@ -272,7 +271,7 @@ namespace PS_DAL
 			{
 				result = SQLServerHelper.ExecuteNonQuery(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), paramList.ToArray());
 			}
-			// False when no row has that t_id, as well as when nothing changed.
+			// False when no row has that t_id.
 			if (result > 0)
 			{
 				return true;
@@ -423,8 +422,8 @@ namespace PS_DAL
 		public Object GetScalar(string column, string where, SqlTransaction tran, params SqlParameter[] param)
 		{
 			StringBuilder strSql = new StringBuilder();
-			// column, where and their parameters are placed into the text as given, with WHERE
-			// added only for a non-empty where.
+			// column and where are inserted into the text as given, with WHERE added only for a
+			// non-empty where.
 			strSql.Append(string.Format("Select {0} From {1} {2} {3} ", column, TableName,  where != string.Empty ? "WHERE" : string.Empty, where));
 			Object o = null;
 			if(tran!=null)
@@ -501,7 +500,7 @@ namespace PS_DAL
         }
 
         /// <summary>
-        /// 获取时间范围内教师已处理记录统计数据（按未按时销假、触犯校纪校规）
+        /// 获取时间范围内教师不在岗次数统计数据（按不在岗原因）
         /// </summary>
         /// <param name="start">开始时间</param>
         /// <param name="end">截止时间</param>

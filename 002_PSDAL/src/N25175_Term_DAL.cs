@@ -19,7 +19,7 @@ namespace PS_DAL
 	public class N25175_Term_DAL : SqlPagingHandler
 	{
 		/// <summary>
-		/// Table name used in every statement this class builds. It is static and not readonly.
+		/// Table name used by the generic statements of this class. It is static and not readonly.
 		/// </summary>
 		public static string TableName = "N25175_Term";
 		#region 构造方法
@@ -117,27 +117,27 @@ namespace PS_DAL
 			if (model.IsAssignment_tr_id)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_id);
-				paramList.Add(tr_idParam(model.DBNull_tr_id==true? Convert.DBNull : (Object)model.tr_id));
+				paramList.Add(tr_idParam(model.DBNull_tr_id==true? Convert.DBNull : model.tr_id));
 			}
 			if (model.IsAssignment_tr_year)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_year);
-				paramList.Add(tr_yearParam(model.DBNull_tr_year==true? Convert.DBNull : (Object)model.tr_year));
+				paramList.Add(tr_yearParam(model.DBNull_tr_year==true? Convert.DBNull : model.tr_year));
 			}
 			if (model.IsAssignment_tr_name)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_name);
-				paramList.Add(tr_nameParam(model.DBNull_tr_name==true? Convert.DBNull : (Object)model.tr_name));
+				paramList.Add(tr_nameParam(model.DBNull_tr_name==true? Convert.DBNull : model.tr_name));
 			}
 			if (model.IsAssignment_tr_cdate)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_cdate);
-				paramList.Add(tr_cdateParam(model.DBNull_tr_cdate==true? Convert.DBNull : (Object)model.tr_cdate));
+				paramList.Add(tr_cdateParam(model.DBNull_tr_cdate==true? Convert.DBNull : model.tr_cdate));
 			}
 			if (model.IsAssignment_tr_udate)
 			{
 				ColumnList.Add(N25175_Term_DAL.tr_udate);
-				paramList.Add(tr_udateParam(model.DBNull_tr_udate==true? Convert.DBNull : (Object)model.tr_udate));
+				paramList.Add(tr_udateParam(model.DBNull_tr_udate==true? Convert.DBNull : model.tr_udate));
 			}
 
 			// Assigned tr_id and tr_name give: INSERT INTO N25175_Term(tr_id,tr_name) VALUES
@@ -192,22 +192,22 @@ namespace PS_DAL
 			if (model.IsAssignment_tr_year)
 			{
 				strSql.Append(string.Format("{0} = @{0},", tr_year));
-				paramList.Add(tr_yearParam(model.DBNull_tr_year==true? Convert.DBNull : (Object)model.tr_year));
+				paramList.Add(tr_yearParam(model.DBNull_tr_year==true? Convert.DBNull : model.tr_year));
 			}
 			if (model.IsAssignment_tr_name)
 			{
 				strSql.Append(string.Format("{0} = @{0},", tr_name));
-				paramList.Add(tr_nameParam(model.DBNull_tr_name==true? Convert.DBNull : (Object)model.tr_name));
+				paramList.Add(tr_nameParam(model.DBNull_tr_name==true? Convert.DBNull : model.tr_name));
 			}
 			if (model.IsAssignment_tr_cdate)
 			{
 				strSql.Append(string.Format("{0} = @{0},", tr_cdate));
-				paramList.Add(tr_cdateParam(model.DBNull_tr_cdate==true? Convert.DBNull : (Object)model.tr_cdate));
+				paramList.Add(tr_cdateParam(model.DBNull_tr_cdate==true? Convert.DBNull : model.tr_cdate));
 			}
 			if (model.IsAssignment_tr_udate)
 			{
 				strSql.Append(string.Format("{0} = @{0},", tr_udate));
-				paramList.Add(tr_udateParam(model.DBNull_tr_udate==true? Convert.DBNull : (Object)model.tr_udate));
+				paramList.Add(tr_udateParam(model.DBNull_tr_udate==true? Convert.DBNull : model.tr_udate));
 			}
 			
 			// Removes the trailing comma left by the last assigned column.
